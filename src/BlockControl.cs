@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Struktograf2.dialogs;
 using System.Drawing;
 using System.Windows;
 

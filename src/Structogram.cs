@@ -989,6 +989,15 @@ namespace Struktograf2
 
         }
 
+        public override int compareTo(Element element)
+        {
+            if (element is Structogram)
+            {
+                return compareTo((Structogram)element);
+            }
+            return -1;
+        }
+
         /// <summary>
         /// Erstellt den XML-String aus dem Struktogramm
         /// </summary>
