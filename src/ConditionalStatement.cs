@@ -315,8 +315,7 @@ namespace Struktograf2
 				}
 				else
 				{
-					// On cancel the control's own Text is kept rather than the element text.
-					ret = this.Text;
+					ret = this.element.Text;
 				}
 				form.Close();
 				this.element.Text = ret;
