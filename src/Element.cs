@@ -184,11 +184,11 @@ namespace Struktograf2
                 block.remove(this);
                 return;
             }
+            Structogram.clipList.Clear();
             foreach (Element c in Structogram.activeElements)
             {
                 Structogram.clipList.Add(c);
-                // Each selected element's block is asked to remove this element, not c.
-                c.getBlock().remove(this);
+                c.getBlock().remove(c);
             }
         }
 
