@@ -240,7 +240,7 @@ namespace Struktograf2
         {
             // Example: counter i, start 0, comparer <, end 10, step '+' gives "i = 0; i < 10; i
             // ++".
-            this.Code = this.Counter + " = " + this.Start + "; " + this.Counter + " " + this.Comparer + " " + this.End + "; " + this.Counter + " " + this.Step + this.Step;
+            this.Code = this.Counter.Name + " = " + this.Start + "; " + this.Counter.Name + " " + this.Comparer + " " + this.End + "; " + this.Counter.Name + " " + this.Step + this.Step;
 
         }
         #region Comparer

@@ -120,9 +120,10 @@ namespace Struktograf2 {
 
                 bool exists = false;
                 int i = 0;
-                // The items are Variable objects, so a typed name is compared with each Name.
+                // The items are Variable objects, so a typed name is compared with each Name and
+                // with the text the list shows for it.
                 foreach (Variable variable in cmbVariable.Items) {
-                    if (variable.Name == varName) {
+                    if (variable.Name == varName || variable.ToString() == varName) {
                         exists = true;
                     }
                     i++;
