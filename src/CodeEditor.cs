@@ -13,10 +13,9 @@ namespace Struktograf2
         private string directory;
         private string filename;
 
-        private MenuStrip menuStrip1;
-        private ToolStripMenuItem fileToolStripMenuItem;
-        private ToolStripMenuItem saveCodeToolStripMenuItem;
-        private ToolStripMenuItem saveCodeAsToolStripMenuItem;
+        private ToolStrip toolStrip1;
+        private ToolStripButton btnSaveCode;
+        private ToolStripButton btnSaveCodeAs;
         private TextBox txtCode;
         private System.ComponentModel.IContainer components;
 
@@ -66,7 +65,7 @@ namespace Struktograf2
             }
         }
 
-        private void saveCodeToolStripMenuItem_Click(object sender, EventArgs e)
+        private void btnSaveCode_Click(object sender, EventArgs e)
         {
             try
             {
@@ -78,7 +77,7 @@ namespace Struktograf2
             }
         }
 
-        private void saveCodeAsToolStripMenuItem_Click(object sender, EventArgs e)
+        private void btnSaveCodeAs_Click(object sender, EventArgs e)
         {
             SaveFileDialog saveFileDialog = new SaveFileDialog();
             saveFileDialog.DefaultExt = "c";
@@ -112,42 +111,34 @@ namespace Struktograf2
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.menuStrip1 = new MenuStrip();
-            this.fileToolStripMenuItem = new ToolStripMenuItem();
-            this.saveCodeToolStripMenuItem = new ToolStripMenuItem();
-            this.saveCodeAsToolStripMenuItem = new ToolStripMenuItem();
+            this.toolStrip1 = new ToolStrip();
+            this.btnSaveCode = new ToolStripButton();
+            this.btnSaveCodeAs = new ToolStripButton();
             this.txtCode = new TextBox();
-            this.menuStrip1.SuspendLayout();
+            this.toolStrip1.SuspendLayout();
             this.SuspendLayout();
             // 
-            // menuStrip1
+            // toolStrip1
             // 
-            this.menuStrip1.Items.AddRange(new ToolStripItem[] {
-                this.fileToolStripMenuItem});
-            this.menuStrip1.Location = new Point(0, 0);
-            this.menuStrip1.Name = "menuStrip1";
+            this.toolStrip1.GripStyle = ToolStripGripStyle.Hidden;
+            this.toolStrip1.Items.AddRange(new ToolStripItem[] {
+                this.btnSaveCode,
+                this.btnSaveCodeAs});
+            this.toolStrip1.Name = "toolStrip1";
             // 
-            // fileToolStripMenuItem
+            // btnSaveCode
             // 
-            this.fileToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
-                this.saveCodeToolStripMenuItem,
-                this.saveCodeAsToolStripMenuItem});
-            this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
-            this.fileToolStripMenuItem.Text = Properties.Resources.menuCode;
+            this.btnSaveCode.Image = Properties.Resources.save;
+            this.btnSaveCode.Name = "btnSaveCode";
+            this.btnSaveCode.Text = Properties.Resources.menuSaveCode;
+            this.btnSaveCode.Click += new EventHandler(this.btnSaveCode_Click);
             // 
-            // saveCodeToolStripMenuItem
+            // btnSaveCodeAs
             // 
-            this.saveCodeToolStripMenuItem.Image = Properties.Resources.save;
-            this.saveCodeToolStripMenuItem.Name = "saveCodeToolStripMenuItem";
-            this.saveCodeToolStripMenuItem.Text = Properties.Resources.menuSaveCode;
-            this.saveCodeToolStripMenuItem.Click += new EventHandler(this.saveCodeToolStripMenuItem_Click);
-            // 
-            // saveCodeAsToolStripMenuItem
-            // 
-            this.saveCodeAsToolStripMenuItem.Image = Properties.Resources.save1;
-            this.saveCodeAsToolStripMenuItem.Name = "saveCodeAsToolStripMenuItem";
-            this.saveCodeAsToolStripMenuItem.Text = Properties.Resources.menuSaveCodeAs;
-            this.saveCodeAsToolStripMenuItem.Click += new EventHandler(this.saveCodeAsToolStripMenuItem_Click);
+            this.btnSaveCodeAs.Image = Properties.Resources.save1;
+            this.btnSaveCodeAs.Name = "btnSaveCodeAs";
+            this.btnSaveCodeAs.Text = Properties.Resources.menuSaveCodeAs;
+            this.btnSaveCodeAs.Click += new EventHandler(this.btnSaveCodeAs_Click);
             // 
             // txtCode
             // 
@@ -164,11 +155,11 @@ namespace Struktograf2
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(600, 450);
             this.Controls.Add(this.txtCode);
-            this.Controls.Add(this.menuStrip1);
+            this.Controls.Add(this.toolStrip1);
             this.Name = "CodeEditor";
             this.Text = Properties.Resources.dlgCodeEditor;
-            this.menuStrip1.ResumeLayout(false);
-            this.menuStrip1.PerformLayout();
+            this.toolStrip1.ResumeLayout(false);
+            this.toolStrip1.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
         }

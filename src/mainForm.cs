@@ -177,14 +177,21 @@ namespace Struktograf2 {
 		private void openStructogramFromFileToolStripMenuItem_Click(object sender, EventArgs e) {
 			OpenFileDialog openFileDialog = new OpenFileDialog();
 			openFileDialog.Filter = "xml Files (*.xml)|*.xml|All Files (*.*)|*.*";
-			if (openFileDialog.ShowDialog(this) == DialogResult.OK) {
-				Structogram s = new Structogram(Path.GetFileNameWithoutExtension(openFileDialog.FileName));
-				s.loadFile(openFileDialog.FileName);
-				s.Filename = openFileDialog.FileName;
-				myProject.AddStructogram(s);
-				openStructogram(s);
-				updateStructogramView();
-			}
+			if (openFileDialog.ShowDialog(this) == DialogResult.OK)
+				openStructogramFile(openFileDialog.FileName);
+		}
+
+		/// <summary>
+		/// Adds the structogram saved in an .xml file to the project and opens it.
+		/// </summary>
+		internal Structogram openStructogramFile(string path) {
+			Structogram s = new Structogram(Path.GetFileNameWithoutExtension(path));
+			s.loadFile(path);
+			s.Filename = path;
+			myProject.AddStructogram(s);
+			openStructogram(s);
+			updateStructogramView();
+			return s;
 		}
 
 		private void saveStructogramAsToolStripMenuItem_Click(object sender, EventArgs e) {
@@ -365,13 +372,16 @@ namespace Struktograf2 {
 				return;
 			OpenFileDialog openFileDialog = new OpenFileDialog();
 			openFileDialog.Filter = "All Files (*.*)|*.*";
-			if (openFileDialog.ShowDialog(this) == DialogResult.OK) {
-				string path = openFileDialog.FileName.Replace('/', '\\');
-				Project.updateProject(path);
-				string converted = path.Substring(0, path.LastIndexOf('.')) + ".sgf";
-				if (File.Exists(converted))
-					openProject(converted);
-			}
+			if (openFileDialog.ShowDialog(this) == DialogResult.OK)
+				convertProject(openFileDialog.FileName);
+		}
+
+		internal void convertProject(string path) {
+			path = path.Replace('/', '\\');
+			Project.updateProject(path);
+			string converted = path.Substring(0, path.LastIndexOf('.')) + ".sgf";
+			if (File.Exists(converted))
+				openProject(converted);
 		}
 
 		private void globalVariablesToolStripMenuItem_Click(object sender, EventArgs e) {
