@@ -1,0 +1,298 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Struktograf2.Properties;
+using Xunit;
+
+namespace Struktograf2.Tests
+{
+    /// <summary>
+    /// Drawing, selecting, editing and restructuring a diagram in its window.
+    /// </summary>
+    public class DiagramTests
+    {
+        /// <summary>
+        /// Selects the structogram itself, so new elements are appended to its main block.
+        /// </summary>
+        private static void selectStructogram(StructogramWindow w)
+        {
+            UI.Click(UI.Control(w, w.getStructogram().getContent().getElement(0)));
+            UI.Raise(w.structogramControl1, "OnClick", EventArgs.Empty);
+        }
+
+        private static List<Element> appendStatements(mainForm main, params string[] texts)
+        {
+            StructogramWindow w = UI.Window(main);
+            List<Element> elements = UI.Elements(main);
+            elements[0].Text = texts[0];
+            for (int i = 1; i < texts.Length; i++)
+            {
+                selectStructogram(w);
+                UI.Tool(w, Resources.menuStatement);
+                elements[i].Text = texts[i];
+            }
+            w.reDraw(false);
+            return elements;
+        }
+
+        [Fact]
+        public void ToolbarClickInsertsEveryKindAfterTheSelectionAndDrawsIt()
+        {
+            UI.Run(main =>
+            {
+                StructogramWindow w = UI.Window(main);
+                string[] buttons = { Resources.menuStatement, Resources.menuConditionalStatement, Resources.menuSwitchStatement,
+                    Resources.menuTopLoop, Resources.menuBottomLoop, "Zählschleife", Resources.menuFunctionCall };
+                foreach (string button in buttons)
+                {
+                    selectStructogram(w);
+                    UI.Tool(w, button);
+                }
+
+                Type[] kinds = { typeof(Statement), typeof(Statement), typeof(ConditionalStatement), typeof(SwitchStatement),
+                    typeof(TopControlledLoop), typeof(BottomControlledLoop), typeof(ForLoop), typeof(FunctionCall) };
+                List<Element> elements = UI.Elements(main);
+                Assert.Equal(kinds, elements.Select(e => e.GetType()));
+                int top = int.MinValue;
+                foreach (Element e in elements)
+                {
+                    ElementControl c = UI.Control(w, e);
+                    Assert.True(c.Height >= c.MinimumHeight && c.MinimumHeight > 0);
+                    Assert.True(c.Top > top);
+                    top = c.Top;
+                }
+
+                // A click on an element inserts behind it, not at the end.
+                UI.Click(UI.Control(w, elements[0]));
+                UI.Tool(w, Resources.menuTopLoop);
+                Assert.IsType<TopControlledLoop>(UI.Elements(main)[1]);
+            });
+        }
+
+        [Fact]
+        public void ToolbarDragDropsTheNewElementAboveOrBelowTheTarget()
+        {
+            UI.Run(main =>
+            {
+                StructogramWindow w = UI.Window(main);
+                Element first = UI.Elements(main)[0];
+
+                // What the toolbar button hands to the drag, dropped on the lower half.
+                Structogram.clipList.Clear();
+                Structogram.clipList.Add(new ConditionalStatement(null));
+                ElementControl target = UI.Control(w, first);
+                UI.Raise(target, "OnDragDrop", new DragEventArgs(null, 0, 0, target.PointToScreen(new System.Drawing.Point(1, target.Height - 2)).Y, DragDropEffects.All, DragDropEffects.Move));
+                Assert.IsType<ConditionalStatement>(UI.Elements(main)[1]);
+
+                Structogram.clipList.Clear();
+                Structogram.clipList.Add(new ForLoop(null));
+                target = UI.Control(w, first);
+                UI.Raise(target, "OnDragDrop", new DragEventArgs(null, 0, 0, target.PointToScreen(new System.Drawing.Point(1, 2)).Y, DragDropEffects.All, DragDropEffects.Move));
+                Assert.IsType<ForLoop>(UI.Elements(main)[0]);
+                Assert.Same(first, UI.Elements(main)[1]);
+            });
+        }
+
+        [Fact]
+        public void ClickSelectsAndMultipleSelectButtonSelectsARange()
+        {
+            UI.Run(main =>
+            {
+                StructogramWindow w = UI.Window(main);
+                List<Element> e = appendStatements(main, "a", "b", "c", "d");
+
+                UI.Click(UI.Control(w, e[1]));
+                Assert.Equal(new[] { e[1] }, Structogram.activeElements);
+                Assert.True(UI.Control(w, e[1]).isActive());
+
+                UI.Tool(w, "Mehrfach Auswählen");
+                UI.Click(UI.Control(w, e[3]));
+                Assert.Equal(new[] { e[1], e[2], e[3] }, Structogram.activeElements);
+                UI.Tool(w, "Mehrfach Auswählen");
+
+                UI.Raise(w, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 700, 500, 0));
+                Assert.Empty(Structogram.activeElements);
+            });
+        }
+
+        [Fact]
+        public void TypingALetterEditsTheSelectedStatementInPlace()
+        {
+            UI.Run(main =>
+            {
+                StructogramWindow w = UI.Window(main);
+                Element statement = UI.Elements(main)[0];
+                UI.Click(UI.Control(w, statement));
+
+                UI.Raise(w, "OnKeyUp", new KeyEventArgs(Keys.X));
+                MyTextBox box = UI.All<MyTextBox>(UI.Control(w, statement)).Single();
+                Assert.True(box.Visible);
+                Assert.Equal("x", box.Text);
+                box.AppendText(" = 1");
+                // Typing in the box leaves the diagram alone.
+                UI.Raise(w, "OnKeyUp", new KeyEventArgs(Keys.Y));
+                Assert.Equal("x = 1", box.Text);
+
+                UI.Raise(box, "OnLostFocus", EventArgs.Empty);
+                Assert.Equal("x = 1", statement.Text);
+                Assert.Contains("// x = 1", UI.Main(main).createCode(false));
+                Assert.Equal("x = 1", UI.All<Label>(UI.Control(w, statement)).Single().Text);
+            });
+        }
+
+        [Fact]
+        public void ConditionTextIsEditedInItsDialogAndKeptOnCancel()
+        {
+            UI.Run(main =>
+            {
+                StructogramWindow w = UI.Window(main);
+                UI.Click(UI.Control(w, UI.Elements(main)[0]));
+                UI.Tool(w, Resources.menuConditionalStatement);
+                Element condition = UI.Elements(main)[1];
+
+                UI.Answer<frmTextEdit>(f => { Assert.Equal("a", f.getText()); f.setText("a > 0"); UI.Button(f, Resources.btnOK); });
+                UI.Click(UI.Control(w, condition));
+                UI.Raise(w, "OnKeyUp", new KeyEventArgs(Keys.A));
+                Assert.Equal("a > 0", condition.Text);
+
+                UI.Answer<frmTextEdit>(f => { f.setText("b"); UI.Button(f, Resources.btnCancel); });
+                UI.ContextMenu(UI.Control(w, condition), Resources.menuEditText);
+                Assert.Equal("a > 0", condition.Text);
+            });
+        }
+
+        [Fact]
+        public void ContextMenuCopiesPastesCutsDeletesAndSurroundsWithLoops()
+        {
+            UI.Run(main =>
+            {
+                StructogramWindow w = UI.Window(main);
+                List<Element> e = appendStatements(main, "a", "b", "c");
+
+                UI.ContextMenu(UI.Control(w, e[0]), Resources.menuCopy);
+                UI.ContextMenu(UI.Control(w, e[2]), Resources.menuPaste);
+                Assert.Equal(new[] { "a", "b", "c", "a" }, e.Select(x => x.Text));
+                Assert.NotSame(e[0], e[3]);
+
+                UI.ContextMenu(UI.Control(w, e[3]), Resources.menuDelete);
+                Assert.Equal(new[] { "a", "b", "c" }, e.Select(x => x.Text));
+
+                UI.Click(UI.Control(w, e[1]));
+                UI.ContextMenu(UI.Control(w, e[1]), Resources.menuCut);
+                Assert.Equal(new[] { "a", "c" }, e.Select(x => x.Text));
+                UI.ContextMenu(UI.Control(w, e[1]), Resources.menuPaste);
+                Assert.Equal(new[] { "a", "c", "b" }, e.Select(x => x.Text));
+
+                UI.Click(UI.Control(w, e[0]));
+                UI.ContextMenu(UI.Control(w, e[0]), Resources.menuSurroundByBottomLoop);
+                BottomControlledLoop loop = Assert.IsType<BottomControlledLoop>(e[0]);
+                Assert.Equal("a", loop.getContent().getElements().Single().Text);
+
+                UI.Click(UI.Control(w, e[1]));
+                UI.ContextMenu(UI.Control(w, e[1]), Resources.menuSurroundByTopLoop);
+                Assert.IsType<TopControlledLoop>(e[1]);
+            });
+        }
+
+        [Fact]
+        public void DraggingASelectedElementMovesItOrCopiesItWithShift()
+        {
+            UI.Run(main =>
+            {
+                StructogramWindow w = UI.Window(main);
+                List<Element> e = appendStatements(main, "a", "b", "c");
+                Element a = e[0];
+
+                UI.Click(UI.Control(w, a));
+                drop(w, a, e[2], false, true);
+                Assert.Equal(new[] { "b", "c", "a" }, e.Select(x => x.Text));
+
+                UI.Click(UI.Control(w, a));
+                drop(w, a, e[0], true, false);
+                Assert.Equal(new[] { "a", "b", "c", "a" }, e.Select(x => x.Text));
+                Assert.Same(a, e[3]);
+            });
+        }
+
+        /// <summary>
+        /// What a drag of the selected source and its drop on the target hand to the program.
+        /// </summary>
+        private static void drop(StructogramWindow w, Element source, Element target, bool shift, bool below)
+        {
+            source.addToClipList();
+            ElementControl c = UI.Control(w, target);
+            int y = c.PointToScreen(new System.Drawing.Point(1, below ? c.Height - 2 : 2)).Y;
+            UI.Raise(c, "OnDragDrop", new DragEventArgs(null, shift ? 4 : 0, 0, y, DragDropEffects.All, shift ? DragDropEffects.Copy : DragDropEffects.Move));
+        }
+
+        [Fact]
+        public void AnElementIsNotDroppedIntoItsOwnBranch()
+        {
+            UI.Run(main =>
+            {
+                StructogramWindow w = UI.Window(main);
+                UI.Click(UI.Control(w, UI.Elements(main)[0]));
+                UI.Tool(w, Resources.menuTopLoop);
+                TopControlledLoop loop = (TopControlledLoop)UI.Elements(main)[1];
+                Element inner = loop.getContent().getElements()[0];
+
+                string message = null;
+                UI.AnswerMessageBox(text => message = text);
+                UI.Click(UI.Control(w, loop));
+                drop(w, loop, inner, false, true);
+
+                Assert.Equal(Resources.txtSourceBlockContainsTargetBlock, message);
+                Assert.Same(loop, UI.Elements(main)[1]);
+                Assert.Same(inner, loop.getContent().getElements().Single());
+            });
+        }
+
+        [Fact]
+        public void LoopKindChangesAndLoopIsRemovedAndUndoRedoRestore()
+        {
+            UI.Run(main =>
+            {
+                StructogramWindow w = UI.Window(main);
+                UI.Click(UI.Control(w, UI.Elements(main)[0]));
+                UI.Tool(w, Resources.menuTopLoop);
+
+                UI.ContextMenu(UI.Control(w, UI.Elements(main)[1]), Resources.menuChangeToBottomLoop);
+                BottomControlledLoop loop = Assert.IsType<BottomControlledLoop>(UI.Elements(main)[1]);
+
+                UI.ContextMenu(UI.Control(w, loop), Resources.menuRemoveLoop);
+                Assert.Equal(new[] { typeof(Statement), typeof(Statement) }, UI.Elements(main).Select(x => x.GetType()));
+
+                UI.Tool(w, Resources.menuUndo);
+                Assert.IsType<BottomControlledLoop>(UI.Elements(main)[1]);
+                UI.Menu(main, Resources.menuReDo);
+                Assert.Equal(2, UI.Elements(main).Count);
+                Assert.IsType<Statement>(UI.Elements(main)[1]);
+            });
+        }
+
+        [Fact]
+        public void CodeViewShowsTheCodeOfEveryElement()
+        {
+            UI.Run(main =>
+            {
+                StructogramWindow w = UI.Window(main);
+                Element statement = UI.Elements(main)[0];
+                statement.Text = "Zähler erhöhen";
+                statement.Code = "i++";
+                UI.Click(UI.Control(w, statement));
+                UI.Tool(w, Resources.menuTopLoop);
+                UI.Elements(main)[1].Code = "i < 10";
+
+                UI.Menu(main, Resources.menuCodeView);
+                Assert.True(main.IsCodeView);
+                Assert.Equal("i++", UI.All<Label>(UI.Control(w, statement)).Single().Text);
+                Assert.Contains("while( i < 10)", UI.All<Label>(UI.Control(w, UI.Elements(main)[1])).Select(l => l.Text));
+                Assert.Contains("void main()", UI.All<Label>(w.structogramControl1).Select(l => l.Text));
+
+                UI.Menu(main, Resources.menuNormalView);
+                Assert.Equal("Zähler erhöhen", UI.All<Label>(UI.Control(w, statement)).Single().Text);
+            });
+        }
+    }
+}
