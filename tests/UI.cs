@@ -66,7 +66,12 @@ namespace Struktograf2.Tests
                 finally
                 {
                     if (main != null)
-                        main.Dispose();
+                    {
+                        foreach (Structogram s in main.getStructograms())
+                            s.Modified = false;
+                        main.Close();
+                        Application.DoEvents();
+                    }
                 }
             });
             if (!result.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(120)))
@@ -83,7 +88,7 @@ namespace Struktograf2.Tests
             Answer(f => true, answer);
         }
 
-        private static void Answer<T>(Func<T, bool> which, Action<T> answer) where T : Form
+        public static void Answer<T>(Func<T, bool> which, Action<T> answer) where T : Form
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 50;
@@ -217,6 +222,15 @@ namespace Struktograf2.Tests
         public static void Click(Control c)
         {
             Raise(c, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+        }
+
+        public static string TempDir(string name)
+        {
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "struktograf-" + name);
+            if (System.IO.Directory.Exists(dir))
+                System.IO.Directory.Delete(dir, true);
+            System.IO.Directory.CreateDirectory(dir);
+            return dir;
         }
 
         public static Structogram Main(mainForm main)

@@ -1,0 +1,93 @@
+using System.Linq;
+using System.Windows.Forms;
+using Struktograf2.Properties;
+using Xunit;
+
+namespace Struktograf2.Tests
+{
+    /// <summary>
+    /// Function calls between the structograms of a project and the conflicts they cause.
+    /// </summary>
+    public class CallTests
+    {
+        private static FunctionCall insertCall(mainForm main, string text)
+        {
+            StructogramWindow w = UI.Window(main);
+            UI.Click(UI.Control(w, UI.Elements(main)[0]));
+            UI.Tool(w, Resources.menuFunctionCall);
+            FunctionCall call = (FunctionCall)UI.Elements(main)[1];
+            call.Text = text;
+            return call;
+        }
+
+        [Fact]
+        public void GoingToAMissingFunctionCreatesItAndTheCodeDialogPicksTheTarget()
+        {
+            UI.Run(main =>
+            {
+                StructogramWindow w = UI.Window(main);
+                FunctionCall call = insertCall(main, "rechne");
+
+                UI.ContextMenu(UI.Control(w, call), Resources.dlgOpenStructByFunctionCall);
+                Structogram target = main.getStructogram("rechne");
+                Assert.NotNull(target);
+                Assert.Same(target, call.Target);
+                Assert.Same(target, UI.Main(main));
+
+                main.openStructogram("main");
+                UI.ContextMenu(UI.Control(w, call), Resources.dlgOpenStructByFunctionCall);
+                Assert.Same(target, UI.Main(main));
+                Assert.Equal(2, main.MdiChildren.Length);
+
+                main.openStructogram("main");
+                UI.Answer<FunctionCallCodeForm>(f =>
+                {
+                    f.cmbName.SelectedItem = "rechne";
+                    UI.Button(f, Resources.btnOK);
+                });
+                UI.ContextMenu(UI.Control(w, call), Resources.menuEditCode);
+                Assert.Equal("rechne", call.Code);
+                Assert.Contains("\trechne( );\n", UI.Main(main).createCode(false));
+            });
+        }
+
+        [Fact]
+        public void ConflictsOfMissingFunctionsAndArgumentCountsAreListedAndEdited()
+        {
+            UI.Run(main =>
+            {
+                FunctionCall missing = insertCall(main, "fehlt");
+                missing.Code = "fehlt";
+                Structogram helper = main.newStructogram("hilfe");
+                Parameter p = new Parameter();
+                p.setVariable(new Variable("n", "int", 1, 1));
+                helper.getParameter().Add(p);
+                main.openStructogram("main");
+                FunctionCall wrongCount = insertCall(main, "hilfe");
+                wrongCount.Code = "hilfe";
+
+                var conflicts = main.getStructograms().SelectMany(s => s.getConflicts()).ToList();
+                Assert.Contains(conflicts, c => c is FunctionCallConflict && ((FunctionCallConflict)c).getFunctionCall() == missing
+                    && c.Description == Resources.txtFuncNotExists);
+                Assert.Contains(conflicts, c => c is ParameterConflict && c.Description == Resources.txtArgCountNotMatchingParams);
+
+                UI.Answer<ConflictForm>(f =>
+                {
+                    ListView list = UI.All<ListView>(f).Single();
+                    Assert.Equal(conflicts.Count, list.Items.Count);
+                    ListViewItem row = list.Items.Cast<ListViewItem>().First(i => i.Tag is FunctionCallConflict);
+                    Assert.Equal(Resources.txtFunctionCallConflict, row.SubItems[1].Text);
+
+                    // Editing the call from the list points it at an existing function.
+                    UI.Answer<FunctionCallCodeForm>(c => { c.cmbName.SelectedItem = "main"; UI.Button(c, Resources.btnOK); });
+                    row.Selected = true;
+                    UI.Raise(list, "OnDoubleClick", System.EventArgs.Empty);
+                    Assert.Equal(conflicts.Count - 1, list.Items.Count);
+                    UI.Button(f, "OK");
+                });
+                UI.Menu(main, Resources.menuFindVariableConflicts);
+                Assert.Equal("main", missing.Code);
+            });
+        }
+    }
+}

@@ -1,0 +1,92 @@
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Struktograf2.Properties;
+using Xunit;
+
+namespace Struktograf2.Tests
+{
+    /// <summary>
+    /// Project code files, printing, the diagram as a picture and the tips.
+    /// </summary>
+    public class OutputTests
+    {
+        [Fact]
+        public void ProjectCodeIsWrittenToOneFileOrToCAndHFiles()
+        {
+            UI.Run(main =>
+            {
+                UI.Main(main).getContent().getElement(0).Code = "hilfe()";
+                Structogram helper = main.newStructogram("hilfe");
+                helper.ReturnType = "int";
+                string dir = UI.TempDir("project-code");
+                main.saveProjectAs(Path.Combine(dir, "prog.sgf"));
+                string backslashed = dir.Replace('/', '\\');
+
+                main.MyProject.saveCodeInSingleFile(backslashed);
+                string single = File.ReadAllText(Path.Combine(dir, "prog.c"));
+                Assert.StartsWith("#include <stdio.h>\n#include <stdlib.h>\n#include <string.h>\nint hilfe();\n\nvoid main( )\n", single);
+                Assert.True(single.IndexOf("void main( )") < single.IndexOf("int hilfe( )"));
+
+                main.MyProject.saveCodeInFiles(backslashed);
+                Assert.True(File.Exists(Path.Combine(dir, "prog.h")));
+                Assert.False(File.Exists(Path.Combine(dir, "main.h")));
+                Assert.Equal("extern int hilfe();\n", File.ReadAllText(Path.Combine(dir, "hilfe.h")));
+                Assert.StartsWith("#include \"prog.h\"\nint hilfe( )", File.ReadAllText(Path.Combine(dir, "hilfe.c")));
+                Assert.Contains("\thilfe();\n", File.ReadAllText(Path.Combine(dir, "main.c")));
+            });
+        }
+
+        private static bool hasInk(Bitmap page)
+        {
+            for (int x = 0; x < page.Width; x += 2)
+                for (int y = 0; y < page.Height; y += 2)
+                    if (page.GetPixel(x, y).R < 128)
+                        return true;
+            return false;
+        }
+
+        [Fact]
+        public void PreviewShowsThePrintedDiagramAndPrintingWithoutPrinterSaysSo()
+        {
+            UI.Run(main =>
+            {
+                UI.Main(main).getContent().getElement(0).Text = "ausgeben";
+                UI.Answer<Form>(f => f.Text == Resources.menuPrintPreview, f =>
+                {
+                    Assert.True(hasInk((Bitmap)UI.All<PictureBox>(f).Single().Image));
+                    UI.Button(f, Resources.menuClose);
+                });
+                UI.Menu(main, Resources.menuPrintPreview);
+
+                string message = null;
+                UI.AnswerMessageBox(text => message = text);
+                UI.Menu(main, Resources.menuPrint);
+                Assert.Equal(Resources.dlgPrintingImpossible, message);
+
+                Clipboard.Clear();
+                UI.Menu(main, Resources.menuCopyGraphicToClipboard);
+                Assert.True(Clipboard.ContainsImage());
+            });
+        }
+
+        [Fact]
+        public void TipsShowOneTipAfterTheOther()
+        {
+            UI.Run(main =>
+            {
+                UI.Answer<TippsForm>(f =>
+                {
+                    RichTextBox text = UI.All<RichTextBox>(f).Single();
+                    Assert.StartsWith("Tipp Nummer 1:", text.Text);
+                    UI.Button(f, "nächster Tipp");
+                    Assert.StartsWith("Tipp Nummer 2:", text.Text);
+                    Assert.NotEqual("", text.Text.Substring(text.Text.IndexOf("...") + 4).Trim());
+                    UI.Button(f, "schließen");
+                });
+                UI.Menu(main, "Tipps...");
+            });
+        }
+    }
+}

@@ -1,0 +1,164 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Struktograf2.Properties;
+using Xunit;
+
+namespace Struktograf2.Tests
+{
+    /// <summary>
+    /// Project files, the structograms of a project, its global variables and types.
+    /// </summary>
+    public class ProjectTests
+    {
+        private static Variable variable(string name)
+        {
+            Variable v = new Variable(name, "int", 1, 1);
+            v.Meaning = "";
+            v.Value = "";
+            return v;
+        }
+
+        [Fact]
+        public void SavedProjectOpensAgainEqualAndIsListedAsRecent()
+        {
+            UI.Run(main =>
+            {
+                StructogramWindow w = UI.Window(main);
+                Structogram first = UI.Main(main);
+                Element statement = first.getContent().getElement(0);
+                statement.Text = "x setzen";
+                statement.Code = "x = 1";
+                UI.Click(UI.Control(w, statement));
+                UI.Tool(w, Resources.menuTopLoop);
+                UI.Tool(w, Resources.menuConditionalStatement);
+                UI.Tool(w, Resources.menuSwitchStatement);
+                first.getContent().getElement(1).Code = "x > 0";
+                first.getContent().addVariable(variable("x"));
+                main.getGlobalVariables().Add(variable("g"));
+                Structogram second = main.newStructogram("hilfe");
+                second.getContent().getElement(0).Text = "zweites";
+
+                string path = Path.Combine(UI.TempDir("save"), "projekt.sgf");
+                main.saveProjectAs(path);
+                Assert.False(main.MyProject.isModified());
+                main.openProject(path);
+
+                Assert.NotSame(first, main.getStructogram("main"));
+                Assert.Equal(0, first.compareTo(main.getStructogram("main")));
+                Assert.Equal(0, second.compareTo(main.getStructogram("hilfe")));
+                Assert.Equal("x", main.getStructogram("main").getContent().getVariables().Single().Name);
+                Assert.Equal("g", main.getGlobalVariables().Single().Name);
+                Assert.Equal("projekt", main.MyProject.Title);
+                Assert.Same(main.getStructogram("main"), UI.Main(main));
+                UI.Item(new ToolStrip[] { main.MainMenuStrip }, path.Replace('/', '\\'));
+            });
+        }
+
+        [Fact]
+        public void OldProjectIsConvertedAndOpened()
+        {
+            UI.Run(main =>
+            {
+                string dir = UI.TempDir("old");
+                Directory.CreateDirectory(Path.Combine(dir, "Struktogramme"));
+                File.WriteAllText(Path.Combine(dir, "alt.xml"), "<projekt titel='alt'><struktogramm titel='main' datei='main'/></projekt>");
+                File.WriteAllText(Path.Combine(dir, "Struktogramme", "main.xml"),
+                    "<struktogramm titel='main' rueckgabetyp='int' code='main'><block text=''>" +
+                    "<element type='anweisung'><content type='text'>zaehlen</content><content type='code'>i++</content></element>" +
+                    "</block></struktogramm>");
+
+                main.convertProject(Path.Combine(dir, "alt.xml"));
+
+                Assert.True(File.Exists(Path.Combine(dir, "alt.sgf")));
+                Assert.Equal("alt", main.MyProject.Title);
+                Structogram s = UI.Main(main);
+                Assert.Equal("int", s.ReturnType);
+                Assert.Equal("i++", s.getContent().getElement(0).Code);
+            });
+        }
+
+        [Fact]
+        public void StructogramsAreCreatedRenamedOpenedSavedDeletedAndOpenedFromFile()
+        {
+            UI.Run(main =>
+            {
+                Structogram first = UI.Main(main);
+                UI.Menu(main, Resources.menuNewStructogram);
+                StructogramWindow w = UI.Window(main);
+                Structogram s = w.getStructogram();
+                Assert.Equal(Resources.txtDefaultName, s.Title);
+                Assert.Equal(2, main.getStructograms().Count);
+
+                w.structogramControl1.edit();
+                TextBox title = UI.All<TextBox>(w.structogramControl1).Single(t => t.Name == "txtTitle");
+                title.Text = "hilfe";
+                UI.Raise(w, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 700, 500, 0));
+                Assert.Equal("hilfe", s.Title);
+                Assert.Equal("hilfe", w.Text);
+
+                UI.Menu(main, "main");
+                Assert.Same(first, UI.Main(main));
+                UI.Menu(main, "hilfe");
+                Assert.Same(w, UI.Window(main));
+                Assert.Equal(2, main.MdiChildren.Length);
+
+                string file = Path.Combine(UI.TempDir("xml"), "hilfe.xml");
+                s.getContent().getElement(0).Text = "gespeichert";
+                s.saveAs(file);
+
+                UI.AnswerMessageBox(text => Assert.Equal(Resources.txtDeleteStructogramQuestion, text), "YesClick");
+                UI.Menu(main, Resources.menuDeleteStructogram);
+                Assert.Null(main.getStructogram("hilfe"));
+                Assert.Single(main.MdiChildren);
+
+                Structogram loaded = main.openStructogramFile(file);
+                Assert.Same(loaded, main.getStructogram("hilfe"));
+                Assert.Equal(0, s.compareTo(loaded));
+                Assert.Same(loaded, UI.Main(main));
+            });
+        }
+
+        [Fact]
+        public void GlobalVariablesAreVisibleInEveryStructogram()
+        {
+            UI.Run(main =>
+            {
+                UI.Answer<VariablesForm>(v => { UI.AddVariable(v, "zaehler", "int"); UI.Button(v, "OK"); });
+                UI.Menu(main, Resources.menuGlobalVariables);
+
+                Assert.Equal("zaehler", main.getGlobalVariables().Single().Name);
+                Structogram other = main.newStructogram("hilfe");
+                Assert.Contains(main.getGlobalVariables().Single(), other.getAllVariables());
+                string code = "";
+                main.MyProject.createCode(ref code);
+                Assert.Contains("//Globale Variablen\nint zaehler;", code);
+            });
+        }
+
+        [Fact]
+        public void EnumerationTypeIsAddedAndWrittenAsTypedef()
+        {
+            UI.Run(main =>
+            {
+                UI.Answer<EnumForm>(f =>
+                {
+                    f.txtStructName.Text = "Farbe";
+                    foreach (string value in new[] { "ROT", "GRUEN" })
+                    {
+                        f.txtName.Text = value;
+                        UI.Button(f, Resources.btnAccept);
+                    }
+                    UI.Button(f, "OK");
+                });
+                UI.Menu(main, Resources.menuDataTypes);
+
+                UserType type = main.MyProject.getUserTypes().Single();
+                Assert.Equal("Farbe", type.Name);
+                UI.Menu(main, Resources.menuCreateProjectCode);
+                CodeEditor editor = main.MdiChildren.OfType<CodeEditor>().Single();
+                Assert.Contains("typedef enum FarbeTag {ROT, GRUEN} Farbe;", UI.All<TextBox>(editor).Single().Text);
+            });
+        }
+    }
+}
