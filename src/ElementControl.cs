@@ -163,7 +163,8 @@ namespace Struktograf2
             bool copy = (e.KeyState & 4) == 4;
             bool dropBelow = PointToClient(new Point(e.X, e.Y)).Y > Height / 2;
             element.dragDrop(copy, dropBelow);
-            reDraw();
+            // Rebuilt once the drag has ended, since the dragged control is still in use until then.
+            BeginInvoke(new MethodInvoker(reDraw));
         }
 
         protected override void OnPaintBackground(PaintEventArgs e)
