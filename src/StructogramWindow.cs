@@ -883,7 +883,7 @@ namespace Struktograf2 {
 			}
 		}
 
-		private void saveAs() {
+		internal void saveAs() {
 			SaveFileDialog saveFileDialog = new SaveFileDialog();
 			saveFileDialog.DefaultExt = "xml";
 			saveFileDialog.AddExtension = true;

@@ -198,18 +198,10 @@ namespace Struktograf2 {
 			StructogramWindow window = getActiveStructogramWindow();
 			if (window == null)
 				return;
-			Structogram s = window.getStructogram();
-			SaveFileDialog saveFileDialog = new SaveFileDialog();
-			saveFileDialog.DefaultExt = "xml";
-			saveFileDialog.AddExtension = true;
-			saveFileDialog.Filter = "xml Files (*.xml)|*.xml|All Files (*.*)|*.*";
-			saveFileDialog.FileName = s.Title + ".xml";
-			if (saveFileDialog.ShowDialog(this) == DialogResult.OK) {
-				try {
-					s.saveAs(saveFileDialog.FileName);
-				} catch (Exception ex) {
-					MessageBox.Show(ex.Message);
-				}
+			try {
+				window.saveAs();
+			} catch (Exception ex) {
+				MessageBox.Show(ex.Message);
 			}
 		}
 
@@ -255,7 +247,6 @@ namespace Struktograf2 {
 			closeProject();
 			myProject = new Project();
 			myProject.loadFile(path);
-			myProject.MyFilepath = path;
 			Structogram first = myProject.getStructogramByCode("main");
 			if (first == null && myProject.getStructograms().Count > 0)
 				first = myProject.getStructograms()[0];
@@ -309,7 +300,6 @@ namespace Struktograf2 {
 		internal void saveProjectAs(string path) {
 			path = path.Replace('/', '\\');
 			myProject.MyDirectory = path.Substring(0, path.LastIndexOf('\\'));
-			myProject.MyFilepath = path;
 			myProject.Title = Path.GetFileNameWithoutExtension(path.Substring(path.LastIndexOf('\\') + 1));
 			saveProject();
 			updateStructogramView();
@@ -406,36 +396,24 @@ namespace Struktograf2 {
 		#endregion
 
 		#region Drucken
-		/// <summary>
-		/// A document that prints the active diagram; null, after a hint, when none is active.
-		/// </summary>
-		private PrintDocument createPrintDocument() {
+		private void printToolStripMenuItem_Click(object sender, EventArgs e) {
 			StructogramWindow window = getActiveStructogramWindow();
 			if (window == null) {
 				MessageBox.Show(Resources.dlgClickBeforePrint);
-				return null;
+				return;
 			}
 			PrintDocument document = new PrintDocument();
 			document.DocumentName = window.getStructogram().Title;
 			document.BeginPrint += new PrintEventHandler(window.printDocument1_BeginPrint);
 			document.PrintPage += new PrintPageEventHandler(window.printDocument1_PrintPage);
-			return document;
-		}
-
-		private void printToolStripMenuItem_Click(object sender, EventArgs e) {
-			PrintDocument document = createPrintDocument();
-			if (document == null)
-				return;
-			try {
-				if (PrinterSettings.InstalledPrinters.Count == 0)
-					throw new InvalidPrinterException(document.PrinterSettings);
-				PrintDialog dialog = new PrintDialog();
-				dialog.Document = document;
-				if (dialog.ShowDialog(this) == DialogResult.OK)
-					document.Print();
-			} catch (Exception) {
+			if (PrinterSettings.InstalledPrinters.Count == 0) {
 				MessageBox.Show(Resources.dlgPrintingImpossible);
+				return;
 			}
+			PrintDialog dialog = new PrintDialog();
+			dialog.Document = document;
+			if (dialog.ShowDialog(this) == DialogResult.OK)
+				document.Print();
 		}
 
 		/// <summary>

@@ -1,3 +1,5 @@
+using System.Linq;
+using Struktograf2.Properties;
 using Xunit;
 
 namespace Struktograf2.Tests
@@ -12,6 +14,26 @@ namespace Struktograf2.Tests
                 Assert.Single(main.getStructograms());
                 Assert.Equal("main", UI.Main(main).Title);
                 Assert.Same(main.getStructograms()[0], UI.Main(main));
+            });
+        }
+
+        [Fact]
+        public void NewProjectAsksToSaveAChangedProjectAndStartsWithMainAgain()
+        {
+            UI.Run(main =>
+            {
+                main.newStructogram("hilfe");
+                UI.Main(main).Modified = true;
+
+                UI.AnswerMessageBox(text => Assert.Equal(Resources.dlgSaveOnClose, text), "CancelClick");
+                UI.Menu(main, Resources.menuNewProject);
+                Assert.Equal(2, main.getStructograms().Count);
+
+                UI.AnswerMessageBox(text => { }, "NoClick");
+                UI.Menu(main, Resources.menuNewProject);
+                Assert.Equal("main", main.getStructograms().Single().Title);
+                Assert.Equal("main", UI.Main(main).Title);
+                Assert.Single(main.MdiChildren);
             });
         }
     }
