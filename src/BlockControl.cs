@@ -61,7 +61,7 @@ namespace Struktograf2
             {
                 foreach (Element elem in Structogram.clipList)
                 {
-                    b.add(elem, pos);
+                    b.add(elem.copy(), pos);
                     pos++;
                 }
                 ((IStructogramControl)this).reDraw();

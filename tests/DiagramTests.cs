@@ -175,6 +175,13 @@ namespace Struktograf2.Tests
                 Assert.Equal(new[] { "a", "b", "c", "a" }, e.Select(x => x.Text));
                 Assert.NotSame(e[0], e[3]);
 
+                // The block's own menu pastes at its end, a new copy each time.
+                UI.ContextMenu(UI.Main(main).getContent().getBlockControl(), Resources.menuPaste);
+                UI.ContextMenu(UI.Main(main).getContent().getBlockControl(), Resources.menuPaste);
+                Assert.Equal(new[] { "a", "b", "c", "a", "a", "a" }, e.Select(x => x.Text));
+                Assert.Equal(6, e.Distinct().Count());
+                UI.ContextMenu(UI.Control(w, e[5]), Resources.menuDelete);
+                UI.ContextMenu(UI.Control(w, e[4]), Resources.menuDelete);
                 UI.ContextMenu(UI.Control(w, e[3]), Resources.menuDelete);
                 Assert.Equal(new[] { "a", "b", "c" }, e.Select(x => x.Text));
 
