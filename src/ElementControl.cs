@@ -24,9 +24,6 @@ namespace Struktograf2
         {
             isCodeView = mainForm.Singleton.IsCodeView;
             AllowDrop = true;
-            BackColor = Settings.Default.Hintergrundfarbe;
-            Margin = new Padding(0, 0, 0, 0);
-            Padding = new Padding(0, 0, 0, 0);
 
             ContextMenuStrip = new ContextMenuStrip();
             addMenuItem(Resources.menuEditText, editMenuItem_Click);

@@ -60,12 +60,6 @@ namespace Struktograf2
             }
         }
 
-        internal override void setCodeview(bool p)
-        {
-            base.setCodeview(p);
-            lblText.Text = isCodeView ? element.Code : element.Text;
-        }
-
         #region Bearbeiten
         internal override void edit()
         {
