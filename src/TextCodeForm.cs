@@ -69,11 +69,11 @@ namespace Struktograf2
             // 
             // btnInsertComment
             // 
-            this.btnInsertComment.Location = new Point(360, 80);
+            this.btnInsertComment.Location = new Point(355, 80);
             this.btnInsertComment.Name = "btnInsertComment";
-            this.btnInsertComment.Size = new Size(140, 23);
+            this.btnInsertComment.Size = new Size(160, 23);
             this.btnInsertComment.TabIndex = 2;
-            this.btnInsertComment.Text = "Als Kommentar einfügen";
+            this.btnInsertComment.Text = "Kommentar einfügen";
             this.btnInsertComment.UseVisualStyleBackColor = true;
             this.btnInsertComment.Click += new EventHandler(this.btnInsertComment_Click);
             // 
