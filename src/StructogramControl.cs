@@ -465,12 +465,13 @@ namespace Struktograf2
 
 		        if (activeElement != null)
 		        {
-                    // Assumes the control for a Statement or Loop is a StatementControl; the cast
-                    // throws otherwise.
+                    // The control for a Statement or Loop is a StatementControl; an element that is
+                    // not drawn in this window has none.
                     if (activeElement is Statement || activeElement is Loop)
                     {
                         StatementControl elemCtrl = (StatementControl)getElementControl(activeElement);
-                        elemCtrl.edit(ascii);
+                        if (elemCtrl != null)
+                            elemCtrl.edit(ascii);
 
                     }
                 }
@@ -478,7 +479,8 @@ namespace Struktograf2
                 if (activeElement != null && activeElement is ConditionalStatement)
 		        {
 		            conditionalStatementControl elemCtrl =(conditionalStatementControl)getElementControl(activeElement);
-		            elemCtrl.edit(ascii);
+		            if (elemCtrl != null)
+		                elemCtrl.edit(ascii);
 		        }
 		    }
 		}

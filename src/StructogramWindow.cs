@@ -618,11 +618,11 @@ namespace Struktograf2 {
 
 		/// <summary>
 		/// Forwards letter and digit keys typed without Ctrl to the diagram so that typing starts
-		/// editing the selected element.
+		/// editing the selected element; keys typed into a text box stay there.
 		/// </summary>
 		private void StructogramWindow_KeyUp(object sender, KeyEventArgs e) {
 			// keine Strg - Kombinationen
-			if (e.Modifiers != Keys.Control) {
+			if (!isTextFocus && e.Modifiers != Keys.Control) {
 				// die Taste "0" bis einschließlich "Z"
 				if ((e.KeyValue > 47 && e.KeyValue < 58) || (e.KeyValue > 64 && e.KeyValue < 91)) {
 					int ch;
@@ -1137,7 +1137,7 @@ namespace Struktograf2 {
 				// aktuellen Zustand zwischenspeichern:
 				newerStructograms.Add(s.copyStructogram());
 				// und den vorhergehenden Zustand laden
-				s.setContent(this.oldStructograms[size - 2].getContent());
+				s.setContent(this.oldStructograms[size - 2].getContent().copyToClone(s));
 				// Drops the current state's snapshot, so the restored state becomes the new last
 				// entry; reDraw(true) must not push another one or the next undo would land on the
 				// same state.

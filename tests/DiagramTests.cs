@@ -279,6 +279,40 @@ namespace Struktograf2.Tests
         }
 
         [Fact]
+        public void TypingAfterTheSelectedElementWasDeletedDoesNothing()
+        {
+            UI.Run(main =>
+            {
+                StructogramWindow w = UI.Window(main);
+                UI.Click(UI.Control(w, UI.Elements(main)[0]));
+                UI.Tool(w, Resources.menuStatement);
+                UI.Click(UI.Control(w, UI.Elements(main)[1]));
+                UI.ContextMenu(UI.Control(w, UI.Elements(main)[1]), Resources.menuDelete);
+
+                UI.Raise(w, "OnKeyUp", new KeyEventArgs(Keys.X));
+                Assert.Equal("", UI.Elements(main).Single().Text);
+            });
+        }
+
+        [Fact]
+        public void UndoAfterAnUndoAndAnEditRestoresTheStateBeforeTheEdit()
+        {
+            UI.Run(main =>
+            {
+                StructogramWindow w = UI.Window(main);
+                UI.Click(UI.Control(w, UI.Elements(main)[0]));
+                UI.Tool(w, Resources.menuTopLoop);
+                UI.Tool(w, Resources.menuUndo);
+                UI.Click(UI.Control(w, UI.Elements(main)[0]));
+                UI.Tool(w, Resources.menuBottomLoop);
+                Assert.IsType<BottomControlledLoop>(UI.Elements(main)[1]);
+
+                UI.Tool(w, Resources.menuUndo);
+                Assert.IsType<Statement>(UI.Elements(main).Single());
+            });
+        }
+
+        [Fact]
         public void CodeViewShowsTheCodeOfEveryElement()
         {
             UI.Run(main =>
