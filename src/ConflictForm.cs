@@ -81,7 +81,7 @@ namespace Struktograf2 {
                     FunctionCall innerFunctionCall = ((ParameterConflict)c).getFunctionCall();
                     FunctionCallControl funcCtrl = (FunctionCallControl)s.getControl().getElementControl(innerFunctionCall);
                     ArgumentForm argForm = new ArgumentForm();
-                    Structogram functionStructogram = mainForm.Singleton.getStructogram(innerFunctionCall.Text);
+                    Structogram functionStructogram = innerFunctionCall.Target;
                     argForm.setStructogram(functionStructogram);
                     argForm.setFunctionCallControl(funcCtrl);
                     argForm.ShowDialog();

@@ -240,7 +240,8 @@ namespace Struktograf2
         {
             // Example: counter i, start 0, comparer <, end 10, step '+' gives "i = 0; i < 10; i
             // ++".
-            this.Code = this.Counter.Name + " = " + this.Start + "; " + this.Counter.Name + " " + this.Comparer + " " + this.End + "; " + this.Counter.Name + " " + this.Step + this.Step;
+            string counterName = this.Counter != null ? this.Counter.Name : "";
+            this.Code = counterName + " = " + this.Start + "; " + counterName + " " + this.Comparer + " " + this.End + "; " + counterName + " " + this.Step + this.Step;
 
         }
         #region Comparer

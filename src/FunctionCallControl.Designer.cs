@@ -165,7 +165,7 @@ namespace Struktograf2 {
 
             string name = getElement().Text;
 
-            if (name == "") {
+            if (target == null && name == "") {
                 System.Windows.Forms.MessageBox.Show(Properties.Resources.txtFunctionNameMissing);
                 return;
             }

@@ -167,6 +167,7 @@ namespace Struktograf2
             this.lblText.Location = new Point(2, 2);
             this.lblText.Name = "lblText";
             this.lblText.TextAlign = ContentAlignment.MiddleLeft;
+            this.lblText.UseMnemonic = false;
             // 
             // txtText
             // 

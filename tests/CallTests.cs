@@ -48,6 +48,11 @@ namespace Struktograf2.Tests
                 UI.ContextMenu(UI.Control(w, call), Resources.menuEditCode);
                 Assert.Equal("rechne", call.Code);
                 Assert.Contains("\trechne( );\n", UI.Main(main).createCode(false));
+
+                // A call with a chosen target needs no text to go there.
+                call.Text = "";
+                UI.ContextMenu(UI.Control(w, call), Resources.dlgOpenStructByFunctionCall);
+                Assert.Same(target, UI.Main(main));
             });
         }
 
@@ -63,8 +68,9 @@ namespace Struktograf2.Tests
                 p.setVariable(new Variable("n", "int", 1, 1));
                 helper.getParameter().Add(p);
                 main.openStructogram("main");
-                FunctionCall wrongCount = insertCall(main, "hilfe");
-                wrongCount.Code = "hilfe";
+                FunctionCall wrongCount = insertCall(main, "Hilfe aufrufen");
+                UI.Answer<FunctionCallCodeForm>(c => { c.cmbName.SelectedItem = "hilfe"; UI.Button(c, Resources.btnOK); });
+                UI.ContextMenu(UI.Control(UI.Window(main), wrongCount), Resources.menuEditCode);
 
                 var conflicts = main.getStructograms().SelectMany(s => s.getConflicts()).ToList();
                 Assert.Contains(conflicts, c => c is FunctionCallConflict && ((FunctionCallConflict)c).getFunctionCall() == missing
@@ -83,6 +89,15 @@ namespace Struktograf2.Tests
                     row.Selected = true;
                     UI.Raise(list, "OnDoubleClick", System.EventArgs.Empty);
                     Assert.Equal(conflicts.Count - 1, list.Items.Count);
+
+                    // The argument dialog of a call lists the parameters of the call's target.
+                    UI.Answer<ArgumentForm>(a =>
+                    {
+                        Assert.Equal("n", UI.All<ListView>(a).Single().Items[0].SubItems[1].Text);
+                        UI.Button(a, Resources.dlgCancel);
+                    });
+                    list.Items.Cast<ListViewItem>().First(i => i.Tag is ParameterConflict).Selected = true;
+                    UI.Raise(list, "OnDoubleClick", System.EventArgs.Empty);
                     UI.Button(f, "OK");
                 });
                 UI.Menu(main, Resources.menuFindVariableConflicts);

@@ -70,6 +70,11 @@ namespace Struktograf2.Tests
                 UI.Tool(w, "Zählschleife");
                 ForLoop loop = (ForLoop)UI.Elements(main)[1];
 
+                // Without a counter the code has an empty counter name.
+                UI.Answer<ForLoopCodeForm>(f => UI.Button(f, Resources.btnOK));
+                UI.ContextMenu(UI.Control(w, loop), Resources.menuEditCode);
+                Assert.StartsWith(" = ", loop.Code);
+
                 UI.Answer<ForLoopCodeForm>(f =>
                 {
                     ComboBox[] boxes = UI.All<ComboBox>(f).ToArray();
