@@ -75,8 +75,9 @@ namespace Struktograf2
         void BlockControl_DragEnter(object sender, DragEventArgs e)
         {
             e.Effect = DragDropEffects.Move;
-            // Bit 4 of KeyState is the Shift key; Shift while dragging copies instead of moving.
-            if ((e.KeyState & 4) == 4)
+            // Bit 4 of KeyState is the Shift key (Mono leaves KeyState 0, so ModifierKeys is read
+            // too); Shift while dragging copies instead of moving.
+            if ((e.KeyState & 4) == 4 || (Control.ModifierKeys & Keys.Shift) == Keys.Shift)
             {
                 e.Effect = DragDropEffects.Copy;
             }
@@ -111,7 +112,7 @@ namespace Struktograf2
 
                             // entferne Ausgewählte Elemente aus dem Quellblock, falls diese verschoben,
                             // nicht nur kopiert werden sollen
-                            if ((e.KeyState & 4) != 4 && (fromBlock != null))
+                            if (!((e.KeyState & 4) == 4 || (Control.ModifierKeys & Keys.Shift) == Keys.Shift) && (fromBlock != null))
                             {
                                 // Removed directly from the source list to detach them before they
                                 // are inserted into this block.
@@ -121,7 +122,7 @@ namespace Struktograf2
                                 }
                             }
 
-                            if ((e.KeyState & 4) == 4)
+                            if ((e.KeyState & 4) == 4 || (Control.ModifierKeys & Keys.Shift) == Keys.Shift)
                             {// Copy, we need a clone
                                 // Dropped elements are always inserted at the top of the block in
                                 // clipboard order, not at the mouse position.

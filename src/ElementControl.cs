@@ -148,8 +148,9 @@ namespace Struktograf2
         private void ElementControl_DragEnter(object sender, DragEventArgs e)
         {
             e.Effect = DragDropEffects.Move;
-            // Bit 4 of KeyState is the Shift key; Shift while dragging copies instead of moving.
-            if ((e.KeyState & 4) == 4)
+            // Bit 4 of KeyState is the Shift key (Mono leaves KeyState 0, so ModifierKeys is read
+            // too); Shift while dragging copies instead of moving.
+            if ((e.KeyState & 4) == 4 || (Control.ModifierKeys & Keys.Shift) == Keys.Shift)
             {
                 e.Effect = DragDropEffects.Copy;
             }
@@ -157,7 +158,7 @@ namespace Struktograf2
 
         private void ElementControl_DragDrop(object sender, DragEventArgs e)
         {
-            bool copy = (e.KeyState & 4) == 4;
+            bool copy = (e.KeyState & 4) == 4 || (Control.ModifierKeys & Keys.Shift) == Keys.Shift;
             bool dropBelow = PointToClient(new Point(e.X, e.Y)).Y > Height / 2;
             element.dragDrop(copy, dropBelow);
             // Rebuilt once the drag has ended, since the dragged control is still in use until then.
