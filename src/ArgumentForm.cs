@@ -210,6 +210,7 @@ namespace Struktograf2
 				block.setVariables(functionVariables);
 				updateVariableList();
 			}
+			form.Dispose();
 		}
 		
 		

@@ -97,6 +97,7 @@ namespace Struktograf2
                     MessageBox.Show(ex.Message);
                 }
             }
+            saveFileDialog.Dispose();
         }
 
         protected override void Dispose(bool disposing)

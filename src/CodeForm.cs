@@ -74,6 +74,7 @@ namespace Struktograf2
                 variables = form.controlList;
                 setVariables(variables);
             }
+            form.Dispose();
         }
 
         protected virtual void btnOK_Click_1(object sender, EventArgs e)

@@ -318,6 +318,7 @@ namespace Struktograf2
 					ret = this.element.Text;
 				}
 				form.Close();
+				form.Dispose();
 				this.element.Text = ret;
 			}
 			((IStructogramControl)this).reDraw();
@@ -346,6 +347,7 @@ namespace Struktograf2
 			{
 				this.element.Code = form.txtCode.Text;
 			}
+			form.Dispose();
 			((IStructogramControl)this).reDraw();
 		}
 		

@@ -71,6 +71,7 @@ namespace Struktograf2 {
                         localVariables = varForm.variables;
                         innerBlock.setVariables(localVariables);
                     }
+                    varForm.Dispose();
                 }
                 if (c is FunctionCallConflict) {
                     FunctionCall innerFunctionCall = ((FunctionCallConflict)c).getFunctionCall();
@@ -85,6 +86,7 @@ namespace Struktograf2 {
                     argForm.setStructogram(functionStructogram);
                     argForm.setFunctionCallControl(funcCtrl);
                     argForm.ShowDialog();
+                    argForm.Dispose();
                 }
             }
             // The list is rebuilt after every attempt, even a cancelled dialog, so resolved

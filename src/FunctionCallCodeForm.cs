@@ -157,6 +157,7 @@ namespace Struktograf2
                 block.setVariables(localVariables);
                 this.updateVariableList();
             }
+            form.Dispose();
         }
 
         private void cmbName_SelectedIndexChanged(object sender, EventArgs e)
@@ -256,6 +257,7 @@ namespace Struktograf2
             form.setFunctionCallControl((FunctionCallControl)ownerControl);
             form.StartPosition = FormStartPosition.CenterParent;
             form.ShowDialog(this);
+            form.Dispose();
         }
 
 

@@ -216,6 +216,7 @@ namespace Struktograf2 {
                 ((IStructogramControl) this).reDraw();
 
             }
+            callCodeForm.Dispose();
         }
 
         // die methode wird gebraucht um zu testen, ob alle argumente initialisiert wurden

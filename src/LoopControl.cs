@@ -90,6 +90,7 @@ namespace Struktograf2 {
                 if (result == DialogResult.OK) {
                     loop.setCode();
                 }
+                form.Dispose();
                 reDraw();
             }
             else {
@@ -102,6 +103,7 @@ namespace Struktograf2 {
                 if (result == DialogResult.OK) {
                     element.Code = form.txtCode.Text;
                 }
+                form.Dispose();
                 reDraw();
             }
         }

@@ -550,6 +550,7 @@ namespace Struktograf2
                                     xmlSTRUKT = SR1.ReadToEnd();
                                     SR1.Close();
                                 }
+                                openFileDialog.Dispose();
                             }
                             //Wandlungsmaschine
                             xmlSTRUKT = xmlSTRUKT.Replace("struktogramm", "structogram");

@@ -106,6 +106,7 @@ namespace Struktograf2
             {
                 element.Code = form.txtCode.Text;
             }
+            form.Dispose();
             reDraw();
         }
         #endregion

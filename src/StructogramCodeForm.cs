@@ -72,6 +72,7 @@ namespace Struktograf2
                 parameterVariables = form.variables;
                 showParameters();
             }
+            form.Dispose();
         }
 
         private void btnOK_Click(object sender, EventArgs e)

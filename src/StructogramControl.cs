@@ -193,6 +193,7 @@ namespace Struktograf2
 				structogram.getFunctionCalls();
 				
 			}
+			codeForm.Dispose();
 
 			if(isCodeView)
 			{

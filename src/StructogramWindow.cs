@@ -893,6 +893,7 @@ namespace Struktograf2 {
 				saveFileName = saveFileDialog.FileName;
 				s.saveAs(saveFileName);
 			}
+			saveFileDialog.Dispose();
 		}
 
 		private void btnNewElementMouseMoveobject(object sender, System.Windows.Forms.MouseEventArgs e) {

@@ -223,6 +223,7 @@ namespace Struktograf2
                 setVariables(variables);
                 cmbVariables.Focus();
             }
+            variablesform.Dispose();
         }
 
         private void txtText_TextUpdate(object sender, EventArgs e)

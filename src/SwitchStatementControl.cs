@@ -258,11 +258,13 @@ namespace Struktograf2
                 }
                 hasDefaultBranch = form.hasDefaultBranchYes.Checked;
                 ((SwitchStatement)element).HasDefaultBranch = hasDefaultBranch;
+                form.Dispose();
                 // The flag is set before redrawing, so layout and paint already see the chosen
                 // default setting.
                 reDraw();
                 return;
             }
+            form.Dispose();
         }
         
         /// <summary>

@@ -175,10 +175,11 @@ namespace Struktograf2 {
 		}
 
 		private void openStructogramFromFileToolStripMenuItem_Click(object sender, EventArgs e) {
-			OpenFileDialog openFileDialog = new OpenFileDialog();
-			openFileDialog.Filter = "xml Files (*.xml)|*.xml|All Files (*.*)|*.*";
-			if (openFileDialog.ShowDialog(this) == DialogResult.OK)
-				openStructogramFile(openFileDialog.FileName);
+			using (OpenFileDialog openFileDialog = new OpenFileDialog()) {
+				openFileDialog.Filter = "xml Files (*.xml)|*.xml|All Files (*.*)|*.*";
+				if (openFileDialog.ShowDialog(this) == DialogResult.OK)
+					openStructogramFile(openFileDialog.FileName);
+			}
 		}
 
 		/// <summary>
@@ -286,15 +287,16 @@ namespace Struktograf2 {
 		}
 
 		private bool saveProjectAs() {
-			SaveFileDialog saveFileDialog = new SaveFileDialog();
-			saveFileDialog.DefaultExt = "sgf";
-			saveFileDialog.AddExtension = true;
-			saveFileDialog.Filter = "Struktograf-Projekte (*.sgf)|*.sgf";
-			saveFileDialog.FileName = myProject.Title + ".sgf";
-			if (saveFileDialog.ShowDialog(this) != DialogResult.OK)
-				return false;
-			saveProjectAs(saveFileDialog.FileName);
-			return true;
+			using (SaveFileDialog saveFileDialog = new SaveFileDialog()) {
+				saveFileDialog.DefaultExt = "sgf";
+				saveFileDialog.AddExtension = true;
+				saveFileDialog.Filter = "Struktograf-Projekte (*.sgf)|*.sgf";
+				saveFileDialog.FileName = myProject.Title + ".sgf";
+				if (saveFileDialog.ShowDialog(this) != DialogResult.OK)
+					return false;
+				saveProjectAs(saveFileDialog.FileName);
+				return true;
+			}
 		}
 
 		internal void saveProjectAs(string path) {
@@ -340,10 +342,11 @@ namespace Struktograf2 {
 		private void openProjectToolStripMenuItem_Click(object sender, EventArgs e) {
 			if (!saveOnClosing())
 				return;
-			OpenFileDialog openFileDialog = new OpenFileDialog();
-			openFileDialog.Filter = "Struktograf-Projekte (*.sgf)|*.sgf";
-			if (openFileDialog.ShowDialog(this) == DialogResult.OK)
-				openProject(openFileDialog.FileName);
+			using (OpenFileDialog openFileDialog = new OpenFileDialog()) {
+				openFileDialog.Filter = "Struktograf-Projekte (*.sgf)|*.sgf";
+				if (openFileDialog.ShowDialog(this) == DialogResult.OK)
+					openProject(openFileDialog.FileName);
+			}
 		}
 
 		private void saveToolStripMenuItem_Click(object sender, EventArgs e) {
@@ -360,10 +363,11 @@ namespace Struktograf2 {
 		private void updateProjectToolStripMenuItem_Click(object sender, EventArgs e) {
 			if (!saveOnClosing())
 				return;
-			OpenFileDialog openFileDialog = new OpenFileDialog();
-			openFileDialog.Filter = "All Files (*.*)|*.*";
-			if (openFileDialog.ShowDialog(this) == DialogResult.OK)
-				convertProject(openFileDialog.FileName);
+			using (OpenFileDialog openFileDialog = new OpenFileDialog()) {
+				openFileDialog.Filter = "All Files (*.*)|*.*";
+				if (openFileDialog.ShowDialog(this) == DialogResult.OK)
+					convertProject(openFileDialog.FileName);
+			}
 		}
 
 		internal void convertProject(string path) {
@@ -375,23 +379,26 @@ namespace Struktograf2 {
 		}
 
 		private void globalVariablesToolStripMenuItem_Click(object sender, EventArgs e) {
-			VariablesForm form = new VariablesForm(myProject.getGlobalVariables(), myProject.getGlobalVariables());
-			form.StartPosition = FormStartPosition.CenterParent;
-			if (form.ShowDialog(this) == DialogResult.OK)
-				myProject.setGlobalVariables(form.variables);
+			using (VariablesForm form = new VariablesForm(myProject.getGlobalVariables(), myProject.getGlobalVariables())) {
+				form.StartPosition = FormStartPosition.CenterParent;
+				if (form.ShowDialog(this) == DialogResult.OK)
+					myProject.setGlobalVariables(form.variables);
+			}
 		}
 
 		private void dataTypesToolStripMenuItem_Click(object sender, EventArgs e) {
-			EnumForm form = new EnumForm(new EnumerationType());
-			form.StartPosition = FormStartPosition.CenterParent;
-			if (form.ShowDialog(this) == DialogResult.OK)
-				myProject.addUserType(form.getEnumeration());
+			using (EnumForm form = new EnumForm(new EnumerationType())) {
+				form.StartPosition = FormStartPosition.CenterParent;
+				if (form.ShowDialog(this) == DialogResult.OK)
+					myProject.addUserType(form.getEnumeration());
+			}
 		}
 
 		private void findConflictsToolStripMenuItem_Click(object sender, EventArgs e) {
-			ConflictForm form = new ConflictForm();
-			form.StartPosition = FormStartPosition.CenterParent;
-			form.ShowDialog(this);
+			using (ConflictForm form = new ConflictForm()) {
+				form.StartPosition = FormStartPosition.CenterParent;
+				form.ShowDialog(this);
+			}
 		}
 		#endregion
 
@@ -410,10 +417,11 @@ namespace Struktograf2 {
 				MessageBox.Show(Resources.dlgPrintingImpossible);
 				return;
 			}
-			PrintDialog dialog = new PrintDialog();
-			dialog.Document = document;
-			if (dialog.ShowDialog(this) == DialogResult.OK)
-				document.Print();
+			using (PrintDialog dialog = new PrintDialog()) {
+				dialog.Document = document;
+				if (dialog.ShowDialog(this) == DialogResult.OK)
+					document.Print();
+			}
 		}
 
 		/// <summary>
@@ -474,11 +482,12 @@ namespace Struktograf2 {
 		/// Asks for the folder of the project code; null when the user cancels.
 		/// </summary>
 		private string selectCodeDirectory() {
-			FolderBrowserDialog dialog = new FolderBrowserDialog();
-			dialog.Description = Resources.dlgSelectDirectory;
-			if (dialog.ShowDialog(this) != DialogResult.OK)
-				return null;
-			return dialog.SelectedPath.Replace('/', '\\');
+			using (FolderBrowserDialog dialog = new FolderBrowserDialog()) {
+				dialog.Description = Resources.dlgSelectDirectory;
+				if (dialog.ShowDialog(this) != DialogResult.OK)
+					return null;
+				return dialog.SelectedPath.Replace('/', '\\');
+			}
 		}
 
 		private void saveCodeInSingleFileToolStripMenuItem_Click(object sender, EventArgs e) {
@@ -525,8 +534,9 @@ namespace Struktograf2 {
 		}
 
 		private void tipsToolStripMenuItem_Click(object sender, EventArgs e) {
-			TippsForm form = new TippsForm(1);
-			form.ShowDialog(this);
+			using (TippsForm form = new TippsForm(1)) {
+				form.ShowDialog(this);
+			}
 		}
 
 		/// <summary>
