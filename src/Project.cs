@@ -293,12 +293,12 @@ namespace Struktograf2
                 {
 
                     //Datei .h wird erstellt       
-                    file = codeDirectory + "\\" + s.Title + ".h";
+                    file = codeDirectory + "\\" + s.Code + ".h";
                     if (s.Code != "main")
                         s.saveHeaderToFile(file);                    
 
                     //Datei .c wird erstellt  
-                    file = codeDirectory + "\\" + s.Title + ".c";                    
+                    file = codeDirectory + "\\" + s.Code + ".c";                    
                     s.saveCodeInSingleFile(file, this.title);
                 }
             }
@@ -375,7 +375,7 @@ namespace Struktograf2
                 tmpStream = new StreamWriter(file, false);
 
                 Structogram mainStructogram = null;
-                tmpStream.Write("#include <stdio.h>\n#include <stdlib.h>\n#include <string.h>\n");
+                tmpStream.Write(this.writeProjectHeader());
                 foreach (Structogram s in structograms)
                 {
                     if (s.Code != "main")

@@ -12,29 +12,58 @@ namespace Struktograf2.Tests
     /// </summary>
     public class OutputTests
     {
+        /// <summary>
+        /// A project whose main calls "quadrat", titled "Quadrat berechnen", saved as prog.sgf.
+        /// </summary>
+        private static string saveCallingProject(mainForm main)
+        {
+            Block content = UI.Main(main).getContent();
+            FunctionCall call = new FunctionCall(content);
+            call.Code = "quadrat";
+            content.add(call, 1);
+            Structogram helper = main.newStructogram("quadrat");
+            helper.Title = "Quadrat berechnen";
+            helper.ReturnType = "int";
+            string dir = UI.TempDir("project-code");
+            main.saveProjectAs(Path.Combine(dir, "prog.sgf"));
+            return dir;
+        }
+
         [Fact]
-        public void ProjectCodeIsWrittenToOneFileOrToCAndHFiles()
+        public void ProjectCodeInOneFileHoldsTypesAndGlobalsBeforeMainAndTheFunctions()
         {
             UI.Run(main =>
             {
-                UI.Main(main).getContent().getElement(0).Code = "hilfe()";
-                Structogram helper = main.newStructogram("hilfe");
-                helper.ReturnType = "int";
-                string dir = UI.TempDir("project-code");
-                main.saveProjectAs(Path.Combine(dir, "prog.sgf"));
-                string backslashed = dir.Replace('/', '\\');
+                string dir = saveCallingProject(main);
+                EnumerationType colour = new EnumerationType();
+                colour.Name = "farbe";
+                colour.addEnumerationElement("rot", 0);
+                main.MyProject.addUserType(colour);
+                Variable x = new Variable("x", "int", 1, 1);
+                x.Value = "";
+                main.MyProject.getGlobalVariables().Add(x);
 
-                main.MyProject.saveCodeInSingleFile(backslashed);
+                main.MyProject.saveCodeInSingleFile(dir.Replace('/', '\\'));
                 string single = File.ReadAllText(Path.Combine(dir, "prog.c"));
-                Assert.StartsWith("#include <stdio.h>\n#include <stdlib.h>\n#include <string.h>\nint hilfe();\n\nvoid main( )\n", single);
-                Assert.True(single.IndexOf("void main( )") < single.IndexOf("int hilfe( )"));
+                Assert.StartsWith("#include <stdio.h>\n#include <stdlib.h>\n#include <string.h>\n\n//Benutzerdefinierte Datentypen\n"
+                    + "typedef enum farbeTag {rot} farbe; //\n\n//Globale Variablen\nint x; //\n\n\nint quadrat();\n\nvoid main( )\n", single);
+                Assert.True(single.IndexOf("void main( )") < single.IndexOf("int quadrat( )"));
+            });
+        }
 
-                main.MyProject.saveCodeInFiles(backslashed);
+        [Fact]
+        public void ProjectCodeInSeveralFilesIsNamedByFunctionAsTheIncludesAre()
+        {
+            UI.Run(main =>
+            {
+                string dir = saveCallingProject(main);
+
+                main.MyProject.saveCodeInFiles(dir.Replace('/', '\\'));
                 Assert.True(File.Exists(Path.Combine(dir, "prog.h")));
                 Assert.False(File.Exists(Path.Combine(dir, "main.h")));
-                Assert.Equal("extern int hilfe();\n", File.ReadAllText(Path.Combine(dir, "hilfe.h")));
-                Assert.StartsWith("#include \"prog.h\"\nint hilfe( )", File.ReadAllText(Path.Combine(dir, "hilfe.c")));
-                Assert.Contains("\thilfe();\n", File.ReadAllText(Path.Combine(dir, "main.c")));
+                Assert.Equal("extern int quadrat();\n", File.ReadAllText(Path.Combine(dir, "quadrat.h")));
+                Assert.StartsWith("#include \"prog.h\"\nint quadrat( )", File.ReadAllText(Path.Combine(dir, "quadrat.c")));
+                Assert.StartsWith("#include \"prog.h\"\n#include \"quadrat.h\"\n", File.ReadAllText(Path.Combine(dir, "main.c")));
             });
         }
 
