@@ -145,7 +145,7 @@ namespace Struktograf2 {
 			this.toolStripContainer1.TabIndex = 0;
 			this.toolStripContainer1.Text = "toolStripContainer1";
 			this.toolStripContainer1.TopToolStripPanel.BackColor = System.Drawing.Color.LightSteelBlue;
-			this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.menuStrip1);
+			this.Controls.Add(this.menuStrip1);
 			this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.toolStrip2);
 			// 
 			// toolStrip1
@@ -526,7 +526,6 @@ namespace Struktograf2 {
 			this.MainMenuStrip = this.menuStrip1;
 			this.Name = "StructogramWindow";
 			this.Text = "Struktograf";
-			this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
 			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.StructogramWindow_FormClosing);
 			this.MouseClick += new System.Windows.Forms.MouseEventHandler(this.StructogramWindow_MouseClick);
 			this.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.StructogramWindow_MouseDoubleClick);

@@ -134,6 +134,7 @@ namespace Struktograf2 {
 			window.MdiParent = this;
 			window.Text = s.Title;
 			window.Show();
+			window.WindowState = FormWindowState.Maximized;
 			// The window's menu has been merged into the main menu, so its own strip is hidden.
 			window.MainMenuStrip.Visible = false;
 		}

@@ -117,6 +117,26 @@ namespace Struktograf2.Tests
         }
 
         [Fact]
+        public void EveryStructogramWindowShowsItsWholeToolbarAndRestoresToAVisibleSize()
+        {
+            UI.Run(main =>
+            {
+                main.newStructogram("hilfe");
+                main.openStructogram("main");
+                foreach (StructogramWindow w in main.MdiChildren)
+                {
+                    ToolStrip tools = UI.Item(UI.All<ToolStrip>(w), "Mehrfach Auswählen").Owner;
+                    Assert.Equal(0, tools.Top);
+                    Assert.Equal(tools.Height, tools.Parent.Height);
+                }
+                StructogramWindow window = UI.Window(main);
+                window.WindowState = FormWindowState.Normal;
+                Application.DoEvents();
+                Assert.True(window.Height > 200);
+            });
+        }
+
+        [Fact]
         public void TypingALetterEditsTheSelectedStatementInPlace()
         {
             UI.Run(main =>
