@@ -152,13 +152,13 @@ namespace Struktograf2
         	// Only the variable's name is stored; parse relinks it by name to a variable visible
         	// from the block.
         	xmlString = xmlString + "<argument parametername='";
-        	xmlString = xmlString + this.parameterName;
+        	xmlString = xmlString + Structogram.maskXml(this.parameterName);
         	xmlString = xmlString + "' name = '";
-        	xmlString = xmlString + this.Name;
+        	xmlString = xmlString + Structogram.maskXml(this.Name);
         	xmlString = xmlString + "' arrayIndex = '";
-        	xmlString = xmlString + this.arrayIndex;
+        	xmlString = xmlString + Structogram.maskXml(this.arrayIndex);
         	xmlString = xmlString + "' arrayIndex2 = '";
-        	xmlString = xmlString + this.arrayIndex2;
+        	xmlString = xmlString + Structogram.maskXml(this.arrayIndex2);
         	xmlString = xmlString + "' reference = '";
         	// The reference flag is stored as "1" or "0"; parse treats any value but "1" as false.
         	xmlString = xmlString + (this.istreference ? "1" : "0");

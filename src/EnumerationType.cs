@@ -60,38 +60,39 @@ namespace Struktograf2
             String elementToUpdate = "";
 
             int i = 0;
+            int index = 0;
 
             //find elements to update
             foreach (String u in enumerationElements)
             {
                 if (u == name)
+                {
                     elementToUpdate = u;
-                // i counts every element, so after the loop it equals Count, not the match index;
-                // the substitute is therefore inserted at the end of the list after the old entry
-                // is removed.
+                    // the substitute takes the place of the (last) match
+                    index = i;
+                }
                 i++;
             }
 
             if (elementToUpdate != "")
             {
-                enumerationElements.Remove(elementToUpdate);
-                enumerationElements.Insert(i, substitute);
+                enumerationElements.RemoveAt(index);
+                enumerationElements.Insert(index, substitute);
             }
         }
 
         internal override void save(ref string xmlProject)
         {
-            // Name, meaning and values go into the XML unescaped, so a quote or angle bracket in
-            // them makes the project file unreadable.
+            // Name, meaning and values are masked for the XML.
             xmlProject += "<enumerationtype name='";
-            xmlProject += name;
+            xmlProject += Structogram.maskXml(name);
             xmlProject += "' meaning='";
-            xmlProject += meaning;
+            xmlProject += Structogram.maskXml(meaning);
             xmlProject += "'>";
 
             foreach (String e in enumerationElements)
             {
-                xmlProject += "<value>" + e + "</value>";
+                xmlProject += "<value>" + Structogram.maskXml(e) + "</value>";
             }
 
             xmlProject += "</enumerationtype>";

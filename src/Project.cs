@@ -71,10 +71,11 @@ namespace Struktograf2
         //Methode lädt ein Projekt mit seinen Struktogrammen aus der Zip-Datei
         internal void loadFile(String fullpath)
         {
+            ZipInputStream s = null;
             try
             {
                 //Entpacken
-                ZipInputStream s = new ZipInputStream(File.OpenRead(fullpath));
+                s = new ZipInputStream(File.OpenRead(fullpath));
 
                 ZipEntry theEntry = null;
                 String individualFilePath = fullpath.Substring(0, fullpath.IndexOf('.'));
@@ -109,6 +110,11 @@ namespace Struktograf2
             {
                 MessageBox.Show(e.Message, "Texteditor");
             }
+            finally
+            {
+                if (s != null)
+                    s.Close();
+            }
 
         }
 
@@ -125,7 +131,7 @@ namespace Struktograf2
             this.title = root.GetAttribute("title");
 
             XmlElement curNode = (XmlElement)root.FirstChild;
-            do
+            while (curNode != null)
             {
                 if (curNode.Name == "structtype")
                 {
@@ -152,7 +158,7 @@ namespace Struktograf2
                     addUserType(v);
                 }
                 curNode = (XmlElement)curNode.NextSibling;
-            } while (curNode != null);
+            }
 
         }
 
@@ -167,7 +173,7 @@ namespace Struktograf2
 
                 //XML-String erstellen für .pj
                 string xmlSKFile = "<project title='";
-                xmlSKFile += this.Title;
+                xmlSKFile += Structogram.maskXml(this.Title);
                 xmlSKFile += "'>";
                 List<UserType> utList = getUserTypes();
                 foreach (UserType ut in utList)
@@ -183,9 +189,9 @@ namespace Struktograf2
                 //jedes Struktogramm wird als string in die xml datei geschrieben
                 foreach (Structogram s1 in structograms)
                 {
-                    string tmp = s1.Title;
+                    string tmp = Structogram.maskXml(s1.Title);
                     xmlSKFile += "<structogram title='";
-                    xmlSKFile += s1.Title;
+                    xmlSKFile += tmp;
                     xmlSKFile += "' file='";
                     xmlSKFile += tmp;
                     xmlSKFile += "'/>";
@@ -282,8 +288,8 @@ namespace Struktograf2
             {
                 //Datei mit Header wird erstellt
                 string fileH = codeDirectory + "\\" + this.title + ".h";
-                StreamWriter tmpStreamH = new StreamWriter(fileH, false);
                 string sH = this.writeProjectHeader();
+                StreamWriter tmpStreamH = new StreamWriter(fileH, false);
                 tmpStreamH.Write(sH);
                 tmpStreamH.Close();
 
@@ -504,7 +510,7 @@ namespace Struktograf2
                 
                 //wandert durch das XML-Dokument und erstellt die eigentlichen Dateien
                 XmlElement curNode = (XmlElement)root.FirstChild;
-                do
+                while (curNode != null)
                 {
 
                     if (curNode.Name == "structogram")
@@ -573,6 +579,7 @@ namespace Struktograf2
                         {
                             MessageBox.Show("Datei kann nicht gelesen werden.");
                         }
+                        if (xmlSTRUKT != "")
                         try
                         {
                             byte[] buffer1 = Project.StringToByteArray(xmlSTRUKT);
@@ -587,7 +594,7 @@ namespace Struktograf2
                         
                     }
                     curNode = (XmlElement)curNode.NextSibling;
-                } while (curNode != null);
+                }
 
                 zip.Finish();
                 zip.Close();
@@ -668,7 +675,7 @@ namespace Struktograf2
                 int z;
                 for (z = 0; z < i; z++)
                 {
-                    if (z < 4 && hist[z] != FileName)
+                    if (j < 4 && hist[z] != FileName)
                     {
                         j++;
                         newhist[j] = hist[z];

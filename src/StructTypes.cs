@@ -65,14 +65,13 @@ namespace Struktograf2
         /// <param name="xmlProject">a string to append the node to</param>
         internal virtual void save(ref string xmlProject)
         {
-            // Name, kind and meaning go into single-quoted attributes unmasked, so a quote in them
-            // ends the attribute.
+            // Name, kind and meaning are masked, as they go into single-quoted attributes.
             xmlProject = xmlProject + "<usertype name='";
-            xmlProject = xmlProject + this.name;
+            xmlProject = xmlProject + Structogram.maskXml(this.name);
             xmlProject = xmlProject + "' art='";
-            xmlProject = xmlProject + this.art;
+            xmlProject = xmlProject + Structogram.maskXml(this.art);
             xmlProject = xmlProject + "' meaning='";
-            xmlProject = xmlProject + this.meaning;
+            xmlProject = xmlProject + Structogram.maskXml(this.meaning);
             xmlProject = xmlProject + "'/>";
         }
 
@@ -238,9 +237,9 @@ namespace Struktograf2
         internal override void save(ref string xmlProject)
         {
         	  xmlProject = xmlProject + "<structtype name='";
-	          xmlProject = xmlProject + this.name;
+	          xmlProject = xmlProject + Structogram.maskXml(this.name);
 	          xmlProject = xmlProject + "' meaning='";
-	          xmlProject = xmlProject + this.meaning;
+	          xmlProject = xmlProject + Structogram.maskXml(this.meaning);
 	          xmlProject = xmlProject + "'>";
 	          foreach (Variable v in this.structElements)
 	          {

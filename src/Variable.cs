@@ -72,23 +72,23 @@ namespace Struktograf2
         internal void save_alt(ref String xmlString)
         {
             xmlString = (xmlString + "<variable typ='"
-                    + typ
+                    + Structogram.maskXml(typ)
                     + "' name='"
-                    + name
+                    + Structogram.maskXml(name)
                     + "' count='"
                     + arrayLength
                     + ("'/>"));
         }
 
         /// <summary>
-        /// Name, type, value and meaning are written without XML escaping.
+        /// Name, type, value and meaning are written with XML escaping.
         /// </summary>
         internal void save(ref String xmlString)
         {
             xmlString = (xmlString + "<variable typ='"
-                    + typ
+                    + Structogram.maskXml(typ)
                     + "' name='"
-                    + name
+                    + Structogram.maskXml(name)
                     + "' count='"
                     + arrayLength
                     + "' count2='"
@@ -97,10 +97,10 @@ namespace Struktograf2
                     + (isPointer ? "1" : "0")
                     + "'>");
             xmlString = (xmlString + "<value>"
-                    + initialValue
+                    + Structogram.maskXml(initialValue)
                     + ("</value>"));
             xmlString = (xmlString + "<meaning>"
-                    + meaning
+                    + Structogram.maskXml(meaning)
                     + "</meaning>");
             xmlString = (xmlString + "</variable>");
         }
@@ -160,8 +160,8 @@ namespace Struktograf2
             {
                 result = result + "[" + arrayLength2.ToString() + "]";
             }
-            // A null value counts as present here and emits " = " with nothing after it.
-            if (Value != "")
+            // A null value (old files) counts as absent, like an empty one.
+            if (!String.IsNullOrEmpty(Value))
             {
                 result += " = ";
                 // A char array gets double quotes for a string literal, a single char gets single
@@ -214,16 +214,13 @@ namespace Struktograf2
 
         }
 
-        /// <summary>
-        /// arrayLength2 is not compared, so variables differing only in the second dimension
-        /// compare equal.
-        /// </summary>
         internal Int32 compareTo(Variable test)
         {
             if (name != test.name) return -1;
             if (meaning != test.meaning) return -1;
             if (typ != test.typ) return -1;
             if (arrayLength != test.arrayLength) return -1;
+            if (arrayLength2 != test.arrayLength2) return -1;
             if (isPointer != test.isPointer) return -1;
             if (initialValue != test.initialValue) return -1;
             return 0;

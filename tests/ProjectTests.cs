@@ -19,6 +19,16 @@ namespace Struktograf2.Tests
             return v;
         }
 
+        /// <summary>
+        /// Runs a step that must not show a message box; one that shows up fails the test.
+        /// </summary>
+        private static void withoutMessage(System.Action step)
+        {
+            System.Windows.Forms.Timer error = UI.AnswerMessageBox(text => Assert.Fail(text));
+            step();
+            error.Dispose();
+        }
+
         [Fact]
         public void SavedProjectOpensAgainEqualAndIsListedAsRecent()
         {
@@ -56,6 +66,73 @@ namespace Struktograf2.Tests
         }
 
         [Fact]
+        public void NamesAndTextsWithQuotesAndAmpersandsAreSavedAndOpenedAgain()
+        {
+            UI.Run(main =>
+            {
+                Structogram s = UI.Main(main);
+                s.Title = "Max & Moritz";
+                Variable g = variable("g");
+                g.Meaning = "Moritz' Zähler < 10 & gerade";
+                g.Value = "3";
+                main.getGlobalVariables().Add(g);
+                EnumerationType farbe = new EnumerationType();
+                farbe.Name = "Farbe";
+                farbe.Meaning = "rot & grün";
+                farbe.addEnumerationElement("ROT", 0);
+                main.MyProject.addUserType(farbe);
+                StructType punkt = new StructType();
+                punkt.Name = "Punkt";
+                punkt.Meaning = "x & y";
+                punkt.addStructElement(variable("x"), 0);
+                main.MyProject.addUserType(punkt);
+                UserType zahl = new UserType();
+                zahl.Name = "Zahl";
+                zahl.Art = Resources.dlgStructure;
+                zahl.Meaning = "Moritz' Zahl";
+                main.MyProject.addUserType(zahl);
+                Variable feld = variable("feld");
+                feld.ArrayLength = 10;
+                s.getContent().addVariable(feld);
+                StructogramWindow w = UI.Window(main);
+                UI.Click(UI.Control(w, s.getContent().getElement(0)));
+                UI.Tool(w, Resources.menuFunctionCall);
+                FunctionCall call = (FunctionCall)s.getContent().getElement(1);
+                Argument argument = new Argument(s.getContent());
+                argument.setVariable(feld);
+                argument.Index = "i & 1";
+                call.getArguments().Add(argument);
+
+                string path = Path.Combine(UI.TempDir("quotes"), "Ein- & Ausgabe.sgf");
+                withoutMessage(() => main.saveProjectAs(path));
+                withoutMessage(() => main.openProject(path));
+
+                Assert.Equal("Ein- & Ausgabe", main.MyProject.Title);
+                Structogram loaded = main.getStructogram("Max & Moritz");
+                Assert.Equal(0, s.compareTo(loaded));
+                Assert.Equal("i & 1", ((FunctionCall)loaded.getContent().getElement(1)).getArguments().Single().Index);
+                Assert.Equal(0, g.compareTo(main.getGlobalVariables().Single()));
+                Assert.Equal(new[] { "rot & grün", "x & y", "Moritz' Zahl" }, main.MyProject.getUserTypes().Select(t => t.Meaning));
+            });
+        }
+
+        [Fact]
+        public void ProjectWithoutStructogramsIsSavedAndOpenedAgain()
+        {
+            UI.Run(main =>
+            {
+                UI.AnswerMessageBox(text => { }, "YesClick");
+                UI.Menu(main, Resources.menuDeleteStructogram);
+                string path = Path.Combine(UI.TempDir("empty"), "leer.sgf");
+                main.saveProjectAs(path);
+
+                withoutMessage(() => main.openProject(path));
+                Assert.Equal("leer", main.MyProject.Title);
+                Assert.Empty(main.getStructograms());
+            });
+        }
+
+        [Fact]
         public void OldProjectIsConvertedAndOpened()
         {
             UI.Run(main =>
@@ -65,6 +142,7 @@ namespace Struktograf2.Tests
                 File.WriteAllText(Path.Combine(dir, "alt.xml"), "<projekt titel='alt'><struktogramm titel='main' datei='main'/></projekt>");
                 File.WriteAllText(Path.Combine(dir, "Struktogramme", "main.xml"),
                     "<struktogramm titel='main' rueckgabetyp='int' code='main'><block text=''>" +
+                    "<variable typ='int' name='i' anzahl='1'/>" +
                     "<element type='anweisung'><content type='text'>zaehlen</content><content type='code'>i++</content></element>" +
                     "</block></struktogramm>");
 
@@ -75,6 +153,8 @@ namespace Struktograf2.Tests
                 Structogram s = UI.Main(main);
                 Assert.Equal("int", s.ReturnType);
                 Assert.Equal("i++", s.getContent().getElement(0).Code);
+                // An old variable has no value, so it is declared without one.
+                Assert.Contains("\tint i;", s.createCode(false));
             });
         }
 

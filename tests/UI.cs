@@ -88,7 +88,7 @@ namespace Struktograf2.Tests
             Answer(f => true, answer);
         }
 
-        public static void Answer<T>(Func<T, bool> which, Action<T> answer) where T : Form
+        public static System.Windows.Forms.Timer Answer<T>(Func<T, bool> which, Action<T> answer) where T : Form
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 50;
@@ -111,15 +111,16 @@ namespace Struktograf2.Tests
                 }
             };
             timer.Start();
+            return timer;
         }
 
         /// <summary>
         /// Answers the next message box: hands its text over and presses the button (OkClick,
-        /// YesClick, NoClick).
+        /// YesClick, NoClick). Disposing the returned timer stops waiting.
         /// </summary>
-        public static void AnswerMessageBox(Action<string> seen, string button = "OkClick")
+        public static System.Windows.Forms.Timer AnswerMessageBox(Action<string> seen, string button = "OkClick")
         {
-            Answer<Form>(f => f.GetType().Name == "MessageBoxForm", f =>
+            return Answer<Form>(f => f.GetType().Name == "MessageBoxForm", f =>
             {
                 seen((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
                 f.GetType().GetMethod(button, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { f, EventArgs.Empty });
