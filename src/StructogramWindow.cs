@@ -749,9 +749,10 @@ namespace Struktograf2 {
 
 			// Zeichnet das Schriftstück
 			pt.print(e.Graphics, e.MarginBounds, scale);
+			pn.Dispose();
 
-			// reset required because of images
-			this.reDraw(false);
+			// reset required because of images; printing changes nothing, so no undo step
+			this.reDraw(true);
 		}
 		#endregion
 		#region Copy-, Paste- & Cut -Methoden
@@ -838,7 +839,11 @@ namespace Struktograf2 {
 			sc.print(gr, new Rectangle(1, 1, width - 2, height - 2), 1);
 
 			Clipboard.SetImage(bmp);
-			this.reDraw(false);
+			tg.Dispose();
+			tempbmp.Dispose();
+			gr.Dispose();
+			// the picture changes nothing, so no undo step
+			this.reDraw(true);
 		}
 		
 		private void copyToolStripMenuItem_Click(object sender, EventArgs e) {

@@ -81,7 +81,10 @@ namespace Struktograf2.Tests
         {
             UI.Run(main =>
             {
+                StructogramWindow w = UI.Window(main);
                 UI.Main(main).getContent().getElement(0).Text = "ausgeben";
+                UI.Click(UI.Control(w, UI.Elements(main)[0]));
+                UI.Tool(w, Resources.menuTopLoop);
                 UI.Answer<Form>(f => f.Text == Resources.menuPrintPreview, f =>
                 {
                     Assert.True(hasInk((Bitmap)UI.All<PictureBox>(f).Single().Image));
@@ -97,6 +100,13 @@ namespace Struktograf2.Tests
                 Clipboard.Clear();
                 UI.Menu(main, Resources.menuCopyGraphicToClipboard);
                 Assert.True(Clipboard.ContainsImage());
+
+                // Printing and the picture leave the undo and redo history as it was.
+                UI.Tool(w, Resources.menuUndo);
+                Assert.IsType<Statement>(UI.Elements(main).Single());
+                UI.Menu(main, Resources.menuCopyGraphicToClipboard);
+                UI.Menu(main, Resources.menuReDo);
+                Assert.IsType<TopControlledLoop>(UI.Elements(main)[1]);
             });
         }
 
