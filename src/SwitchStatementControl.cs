@@ -474,12 +474,12 @@ namespace Struktograf2
             }
             int restWidth = width - maxStringWidth;
 
-            // Here the spare width is divided only by the element's branch count, with no extra
-            // share for the default branch.
-            int blockWidth = restWidth / ((SwitchStatement)element).getBranchCount();
+            // As in position, the default branch also gets a share of the spare width.
+            int branchCount = ((SwitchStatement)element).getBranchCount() + (hasDefaultBranch ? 1 : 0);
+            int blockWidth = restWidth / branchCount;
             int branchWidth = 0;
 
-            int rw = restWidth - blockWidth * ((SwitchStatement)element).getBranchCount();   
+            int rw = restWidth - blockWidth * branchCount;   
             foreach (BlockControl b in this.branches)
             {
                 {

@@ -111,6 +111,37 @@ namespace Struktograf2.Tests
         }
 
         [Fact]
+        public void PreviewKeepsAMultipleChoiceWithDefaultBranchInsideTheFrame()
+        {
+            UI.Run(main =>
+            {
+                StructogramWindow w = UI.Window(main);
+                UI.Elements(main)[0].Text = "eine Anweisung, die breiter als die Auswahl ist";
+                UI.Click(UI.Control(w, UI.Elements(main)[0]));
+                UI.Tool(w, Resources.menuSwitchStatement);
+                ((SwitchStatement)UI.Elements(main)[1]).HasDefaultBranch = true;
+
+                UI.Answer<Form>(f => f.Text == Resources.menuPrintPreview, f =>
+                {
+                    // The frame is drawn from the top left margin corner (100, 100).
+                    Bitmap page = (Bitmap)UI.All<PictureBox>(f).Single().Image;
+                    int right = 100, bottom = 100, outside = 0;
+                    while (page.GetPixel(right + 1, 100).R < 128)
+                        right++;
+                    while (page.GetPixel(100, bottom + 1).R < 128)
+                        bottom++;
+                    for (int x = right + 1; x < page.Width; x++)
+                        for (int y = 101; y < bottom; y++)
+                            if (page.GetPixel(x, y).R < 128)
+                                outside++;
+                    Assert.Equal(0, outside);
+                    UI.Button(f, Resources.menuClose);
+                });
+                UI.Menu(main, Resources.menuPrintPreview);
+            });
+        }
+
+        [Fact]
         public void TipsShowOneTipAfterTheOther()
         {
             UI.Run(main =>
