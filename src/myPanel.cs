@@ -20,8 +20,9 @@ namespace Struktograf2
         protected override void Dispose(bool disposing)
         {
             // Child controls are disposed explicitly before the collection is cleared, so the
-            // panel releases them even though they are detached.
-            foreach (Control c in this.Controls)
+            // panel releases them even though they are detached. A disposed child leaves the
+            // collection, so a copy of it is walked.
+            foreach (Control c in new System.Collections.ArrayList(this.Controls))
             {
                 c.Dispose();
             }
