@@ -328,7 +328,7 @@ namespace Struktograf2
             }
 
             // The border is drawn after the children so it is not covered by them.
-            g.DrawRectangle(new Pen(new SolidBrush(Color.Black)), new Rectangle(this.Left, this.Top, this.Width, this.Height));
+            g.DrawRectangle(Pens.Black, new Rectangle(this.Left, this.Top, this.Width, this.Height));
         }
 
         void IStructogramControl.reDraw()

@@ -101,8 +101,8 @@ namespace Struktograf2
 			}
 			// The two diagonals run from the top corners to the top of the left block at the point
 			// where the two blocks meet.
-			e.Graphics.DrawLine(new System.Drawing.Pen((new SolidBrush(Color.Black))), 0, 0, this.left.Width, this.left.Top);
-			e.Graphics.DrawLine(new System.Drawing.Pen((new SolidBrush(Color.Black))), this.Width, 0, this.left.Width, this.left.Top);
+			e.Graphics.DrawLine(Pens.Black, 0, 0, this.left.Width, this.left.Top);
+			e.Graphics.DrawLine(Pens.Black, this.Width, 0, this.left.Width, this.left.Top);
 			Font f = Struktograf2.Properties.Settings.Default.Schriftart;
 			// Condition text may span several lines; each line is centred on its own.
 			string[] s = temp.Split('\n');
@@ -140,7 +140,7 @@ namespace Struktograf2
 					startleft += this.left.Width * höhe / this.headerHeight; 
 					startright -= this.right.Width * höhe / this.headerHeight;
 					start = startleft + (startright - startleft - breite[zaehler]) / 2;
-					e.Graphics.DrawString(w, f, new SolidBrush(Color.Black), new Point(start, y));
+					e.Graphics.DrawString(w, f, Brushes.Black, new Point(start, y));
 					y += höhe;
 					zaehler++;
 				}
@@ -149,8 +149,8 @@ namespace Struktograf2
 			//Schreibt die "wahr" und "falsch" Kommentare in die Ecken
 			int h = (int)e.Graphics.MeasureString(Struktograf2.Properties.Settings.Default.txtLeft, f).Height;
 			int r = (int)e.Graphics.MeasureString(Struktograf2.Properties.Settings.Default.txtRight, f).Width;
-			e.Graphics.DrawString(Struktograf2.Properties.Settings.Default.txtLeft, f, new SolidBrush(Color.Black), new Point(4, this.left.Top - h - 4));
-			e.Graphics.DrawString(Struktograf2.Properties.Settings.Default.txtRight, f, new SolidBrush(Color.Black), new Point(this.Width - r - 4, this.left.Top - h - 4));
+			e.Graphics.DrawString(Struktograf2.Properties.Settings.Default.txtLeft, f, Brushes.Black, new Point(4, this.left.Top - h - 4));
+			e.Graphics.DrawString(Struktograf2.Properties.Settings.Default.txtRight, f, Brushes.Black, new Point(this.Width - r - 4, this.left.Top - h - 4));
 		}
 		
         /// <summary>
@@ -167,8 +167,8 @@ namespace Struktograf2
             if (isCodeView) {
                 temp = "if(" + element.Code + ")";
             }
-            g.DrawLine(new System.Drawing.Pen((new SolidBrush(Color.Black))), this.Left, this.Top, this.Left + this.left.Width, this.left.Top);
-            g.DrawLine(new System.Drawing.Pen((new SolidBrush(Color.Black))), this.Left + this.Width, this.Top, this.Left + this.left.Width, this.left.Top);
+            g.DrawLine(Pens.Black, this.Left, this.Top, this.Left + this.left.Width, this.left.Top);
+            g.DrawLine(Pens.Black, this.Left + this.Width, this.Top, this.Left + this.left.Width, this.left.Top);
             Font f = Struktograf2.Properties.Settings.Default.Schriftart;
             string[] s = temp.Split('\n');
             int maxBreit = 0;
@@ -203,7 +203,7 @@ namespace Struktograf2
                     startleftP += this.left.Width * höheP / this.headerHeight;
                     startrightP -= this.right.Width * höheP / this.headerHeight;
                     start = startleftP + (startrightP - startleftP - breite[zaehler]) / 2;
-                    g.DrawString(w, f, new SolidBrush(Color.Black), new Point(start, yP));
+                    g.DrawString(w, f, Brushes.Black, new Point(start, yP));
                     yP += höheP;
                     zaehler++;
                 }
@@ -212,8 +212,8 @@ namespace Struktograf2
             //Schreibt die "wahr" und "falsch" Kommentare in die Ecken
             int hP = (int)g.MeasureString(Struktograf2.Properties.Settings.Default.txtLeft, f).Height;
             int rP = (int)g.MeasureString(Struktograf2.Properties.Settings.Default.txtRight, f).Width;
-            g.DrawString(Struktograf2.Properties.Settings.Default.txtLeft, f, new SolidBrush(Color.Black), new Point(this.Left + 4, this.left.Top - hP - 4));
-            g.DrawString(Struktograf2.Properties.Settings.Default.txtRight, f, new SolidBrush(Color.Black), new Point(this.Left + this.Width - rP - 4, this.left.Top - hP - 4));
+            g.DrawString(Struktograf2.Properties.Settings.Default.txtLeft, f, Brushes.Black, new Point(this.Left + 4, this.left.Top - hP - 4));
+            g.DrawString(Struktograf2.Properties.Settings.Default.txtRight, f, Brushes.Black, new Point(this.Left + this.Width - rP - 4, this.left.Top - hP - 4));
             left.print(g);
             right.print(g);
         } 

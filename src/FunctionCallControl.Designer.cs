@@ -22,7 +22,9 @@ namespace Struktograf2 {
                 // etwas setzen, um hoehe zu bestimmen
                 line = "Gg";
             }
-            System.Drawing.SizeF textSize = CreateGraphics().MeasureString(line, Properties.Settings.Default.Schriftart);
+            System.Drawing.SizeF textSize;
+            using (System.Drawing.Graphics g = CreateGraphics())
+                textSize = g.MeasureString(line, Properties.Settings.Default.Schriftart);
             int textHeight = ((int)textSize.Height);
 
             SetBounds(x - 2, y - 2, width + 2, height + 2);
@@ -100,7 +102,7 @@ namespace Struktograf2 {
 
             // Objekte die man fuer das malen braucht
             // Linien
-            System.Drawing.Pen p = new System.Drawing.Pen(new System.Drawing.SolidBrush(System.Drawing.Color.Black));
+            System.Drawing.Pen p = System.Drawing.Pens.Black;
             // linien sollen etwas nach innen gehen, 1s wegen rahmen
             int x1 = refSize / 4 - 2;
             int x2 = Width - refSize / 4 - 1;
@@ -118,9 +120,9 @@ namespace Struktograf2 {
             base.print(g);
 
             // objekte die man fuer das malen braucht
-            System.Drawing.Brush blackbrush = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
+            System.Drawing.Brush blackbrush = System.Drawing.Brushes.Black;
 
-            System.Drawing.Pen p = new System.Drawing.Pen(blackbrush);
+            System.Drawing.Pen p = System.Drawing.Pens.Black;
             System.Drawing.Font font = Properties.Settings.Default.Schriftart;
             string text = lblText.Text;
 

@@ -214,7 +214,9 @@ namespace Struktograf2 {
             }
 
             if (element is BottomControlledLoop) {
-                SizeF size = CreateGraphics().MeasureString(bodyTest, Properties.Settings.Default.Schriftart);
+                SizeF size;
+                using (Graphics g = CreateGraphics())
+                    size = g.MeasureString(bodyTest, Properties.Settings.Default.Schriftart);
                 // The 10% extra keeps descenders from being clipped.
                 int h = (int) (size.Height * 1.1);
                 lblText.SetBounds(0, content.MinimumHeight, width + 2, h);
@@ -224,7 +226,9 @@ namespace Struktograf2 {
                 content.position(inset, 0, width - inset, height - inset);
             }
             else {
-                int h = (int)(CreateGraphics().MeasureString(bodyTest, Properties.Settings.Default.Schriftart).Height *1.1);
+                int h;
+                using (Graphics g = CreateGraphics())
+                    h = (int)(g.MeasureString(bodyTest, Properties.Settings.Default.Schriftart).Height *1.1);
                 lblText.SetBounds(0, 0, width + 2, h);
                 txtText.SetBounds(0, 0, width , h);
 
@@ -266,10 +270,10 @@ namespace Struktograf2 {
             if (element is BottomControlledLoop) {
                 // A post-test caption is drawn below the body, using the body's current Height
                 // rather than its minimum height.
-                g.DrawString(txt, fnt, new SolidBrush(Color.Black), new Point(Left, Top + bodyheight + 2));
+                g.DrawString(txt, fnt, Brushes.Black, new Point(Left, Top + bodyheight + 2));
             }
             else {
-                g.DrawString(txt, fnt, new SolidBrush(Color.Black), new Point(Left, Top + 2));
+                g.DrawString(txt, fnt, Brushes.Black, new Point(Left, Top + 2));
             }
             content.print(g);
         }

@@ -252,7 +252,6 @@ namespace Struktograf2
 
 		internal void prepare()
 		{
-			// This Graphics is never disposed here.
 			Graphics g = this.CreateGraphics();
 			SuspendLayout();
 
@@ -288,6 +287,7 @@ namespace Struktograf2
 			blockControl1.setCodeview(isCodeView);
 			
 			calculateMinimumBounds(g);
+			g.Dispose();
 			SetBounds(referenceSize/2, referenceSize/2, minimumWidth, minimumHeight);
             // The block sits 1.5 reference sizes down, below the title, and is half a reference
             // size narrower than the control.
@@ -323,9 +323,9 @@ namespace Struktograf2
 
 			float textSize = Settings.Default.Schriftart.Size;
 			Font textFont = Settings.Default.Schriftart;
-			Brush b = new SolidBrush(Color.Black);
-			Pen p = new Pen(b);
-			Pen p1 = new Pen(new SolidBrush(Color.Black));
+			Brush b = Brushes.Black;
+			Pen p = Pens.Black;
+			Pen p1 = Pens.Black;
 			g.DrawRectangle(p1, new Rectangle(marginBounds.X,marginBounds.Y,Width,Height));
             // The title is drawn at the moved Left/Top, so it stays within the frame drawn at the
             // margin origin.

@@ -71,7 +71,7 @@ namespace Struktograf2
             // with Width 300, text 80 and referenceSize 10 it starts at x 210.
             int startX = Width - zw - referenceSize;
             //Text zeichnen
-            e.Graphics.DrawString(t, Settings.Default.Schriftart, new SolidBrush(Color.Black), startX, 2);
+            e.Graphics.DrawString(t, Settings.Default.Schriftart, Brushes.Black, startX, 2);
 
             // texts for the branches
             int dy;
@@ -93,7 +93,7 @@ namespace Struktograf2
                     y = halfWidth * (bc.Left) / defaultEnd;
                 else
                     y = halfWidth * (bc.Left) / Width;
-                e.Graphics.DrawLine(new Pen(new SolidBrush(Color.Black)), x, y, x, halfWidth);
+                e.Graphics.DrawLine(Pens.Black, x, y, x, halfWidth);
                 string s = bc.getBlock().Text;
                 // In code view, labels of a char selector are shown in single quotes; the stored
                 // label text itself is not changed.
@@ -108,7 +108,7 @@ namespace Struktograf2
                 // Centres the label inside the branch column; a label wider than the column gives
                 // a negative offset and spills to the left.
                 dy = x + (bc.Width - zw) / 2;
-                e.Graphics.DrawString(s, Settings.Default.Schriftart, new SolidBrush(Color.Black), dy, myY);
+                e.Graphics.DrawString(s, Settings.Default.Schriftart, Brushes.Black, dy, myY);
                 // Neighbouring branch controls overlap by 2 pixels, so the next column starts 2
                 // pixels before the right edge of this one.
                 x += bc.Width - 2; //Abstand soll 2 betragen
@@ -123,7 +123,7 @@ namespace Struktograf2
                 rightBorder = Width;
             // Left diagonal from the top-left corner down to where the default column starts, or
             // to the right edge when there is none.
-            e.Graphics.DrawLine(new Pen(new SolidBrush(Color.Black)), 0, 0, rightBorder, halfWidth);
+            e.Graphics.DrawLine(Pens.Black, 0, 0, rightBorder, halfWidth);
 
 
             // text for default branch
@@ -134,10 +134,10 @@ namespace Struktograf2
                 string s = isCodeView? "default": defaultBlockControl.getBlock().Text;
                 int zw2 = (int)e.Graphics.MeasureString(s, Settings.Default.Schriftart).Width;
                 int dy2 = x + (defaultBlockControl.Width - zw2) / 2;
-                e.Graphics.DrawString(s, Settings.Default.Schriftart, new SolidBrush(Color.Black), dy2, myY);
+                e.Graphics.DrawString(s, Settings.Default.Schriftart, Brushes.Black, dy2, myY);
                 // Right diagonal from the top-right corner down to the start of the default
                 // column; together with the left diagonal it forms the inverted-V header.
-                e.Graphics.DrawLine(new Pen(new SolidBrush(Color.Black)), Width, 0, rightBorder, halfWidth);
+                e.Graphics.DrawLine(Pens.Black, Width, 0, rightBorder, halfWidth);
             }
         }
         #endregion
@@ -447,6 +447,7 @@ namespace Struktograf2
 
             string temp = "";
             int stringWidth = 0, elementWidth, maxStringWidth = 0;
+            Graphics g = this.CreateGraphics();
 
             // compute default minimum block width matching switch title
 
@@ -454,9 +455,9 @@ namespace Struktograf2
             {
                 temp = b.getBlock().Text;
                 elementWidth = b.MinimumWidth;
-                // Measures with a new Graphics from CreateGraphics each time. Unlike
-                // calculateMinimumBounds, this uses plain text width, not the branch's TextWidth.
-                SizeF stringSize = this.CreateGraphics().MeasureString(temp, Settings.Default.Schriftart);
+                // Unlike calculateMinimumBounds, this uses plain text width, not the branch's
+                // TextWidth.
+                SizeF stringSize = g.MeasureString(temp, Settings.Default.Schriftart);
                 stringWidth = (int)stringSize.Width;
                 maxStringWidth += (stringWidth > elementWidth ? stringWidth : elementWidth);
                         
@@ -466,7 +467,7 @@ namespace Struktograf2
             {
                 Block block = ((SwitchStatement)element).getDefaultBranch();
                     temp = isCodeView?"default":block.Text;
-                    SizeF tempWidth = this.CreateGraphics().MeasureString(temp, Settings.Default.Schriftart);
+                    SizeF tempWidth = g.MeasureString(temp, Settings.Default.Schriftart);
                     stringWidth = (int)tempWidth.Width;
                     elementWidth = defaultBlockControl.MinimumWidth;
                     maxStringWidth += (stringWidth > elementWidth ? stringWidth : elementWidth);
@@ -484,7 +485,7 @@ namespace Struktograf2
             {
                 {
                     temp = b.getBlock().Text;
-                    int stringLength = (int)(this.CreateGraphics().MeasureString(temp, Settings.Default.Schriftart).Width);
+                    int stringLength = (int)(g.MeasureString(temp, Settings.Default.Schriftart).Width);
                     // start
                     stringWidth = (int)stringLength;
                     elementWidth = b.MinimumWidth;
@@ -506,7 +507,7 @@ namespace Struktograf2
                 Block block = ((SwitchStatement)element).getDefaultBranch();
                 {
                     temp = isCodeView?"default":block.Text;
-                    int stringLength = (int)this.CreateGraphics().MeasureString(temp, Settings.Default.Schriftart).Width;
+                    int stringLength = (int)g.MeasureString(temp, Settings.Default.Schriftart).Width;
                     // start
                     stringWidth = (int)stringLength;
                     elementWidth = defaultBlockControl.MinimumWidth;
@@ -522,6 +523,7 @@ namespace Struktograf2
                     defaultBlockControl.placeOnPage(x,Top + titleLine, branchWidth, height - titleLine);
                 }
             }
+            g.Dispose();
         }
         #endregion
 
@@ -539,7 +541,7 @@ namespace Struktograf2
             // Same layout as the paint handler, but shifted by Left/Top because printing draws on
             // one page surface for the whole diagram.
             int startX = Left + Width - stringLength - referenceSize;
-            g.DrawString(t, Settings.Default.Schriftart, new SolidBrush(Color.Black), startX, Top + 2);
+            g.DrawString(t, Settings.Default.Schriftart, Brushes.Black, startX, Top + 2);
 
             //This draws the bottleneck line to the if component's header
             int y = Top;
@@ -553,7 +555,7 @@ namespace Struktograf2
                     y = Top + halfWidth * (bc.Left - Left) / (defaultEnd - Left);
                 else
                     y = Top + halfWidth * (bc.Left - Left) / Width;
-                g.DrawLine(new Pen(new SolidBrush(Color.Black)), x, y, x, Top + halfWidth);
+                g.DrawLine(Pens.Black, x, y, x, Top + halfWidth);
                
                
                 int stringWidth = (int)g.MeasureString(bc.getBlock().Text, Settings.Default.Schriftart).Width;
@@ -562,7 +564,7 @@ namespace Struktograf2
                 if (isCodeView && ((SwitchStatement)element).getArgument() != null)
                     if (((SwitchStatement)element).getArgument().Typ == "char")
                             s ="'" + s + "'";
-                g.DrawString(s, Settings.Default.Schriftart, new SolidBrush(Color.Black), branchMiddle, teilY);
+                g.DrawString(s, Settings.Default.Schriftart, Brushes.Black, branchMiddle, teilY);
                 // Unlike on screen, columns are stepped by the full width here with no 2-pixel
                 // overlap.
                 x += bc.Width;
@@ -578,7 +580,7 @@ namespace Struktograf2
             else
                 rightBorder = Left + Width;
         
-            g.DrawLine(new Pen(new SolidBrush(Color.Black)), Left, Top, rightBorder, Top + halfWidth);
+            g.DrawLine(Pens.Black, Left, Top, rightBorder, Top + halfWidth);
 
             // text and default branch
             if (hasDefaultBranch)
@@ -587,8 +589,8 @@ namespace Struktograf2
                 string s = isCodeView?"default": defaultBlockControl.getBlock().Text;
                 int stringWidth2 = (int)g.MeasureString(s, Settings.Default.Schriftart).Width;
                 int defaultX2 = x + (defaultBlockControl.Width - stringWidth2) / 2;
-                g.DrawString(s, Settings.Default.Schriftart, new SolidBrush(Color.Black), defaultX2, teilY);
-                g.DrawLine(new Pen(new SolidBrush(Color.Black)), Left + Width, Top, rightBorder, Top + halfWidth);
+                g.DrawString(s, Settings.Default.Schriftart, Brushes.Black, defaultX2, teilY);
+                g.DrawLine(Pens.Black, Left + Width, Top, rightBorder, Top + halfWidth);
             }
         }
         #endregion
