@@ -81,7 +81,10 @@ namespace Struktograf2.Tests
         {
             UI.Run(main =>
             {
+                StructogramWindow w = UI.Window(main);
                 UI.Main(main).getContent().getElement(0).Text = "ausgeben";
+                UI.Click(UI.Control(w, UI.Elements(main)[0]));
+                UI.Tool(w, Resources.menuTopLoop);
                 UI.Answer<Form>(f => f.Text == Resources.menuPrintPreview, f =>
                 {
                     Assert.True(hasInk((Bitmap)UI.All<PictureBox>(f).Single().Image));
@@ -97,6 +100,44 @@ namespace Struktograf2.Tests
                 Clipboard.Clear();
                 UI.Menu(main, Resources.menuCopyGraphicToClipboard);
                 Assert.True(Clipboard.ContainsImage());
+
+                // Printing and the picture leave the undo and redo history as it was.
+                UI.Tool(w, Resources.menuUndo);
+                Assert.IsType<Statement>(UI.Elements(main).Single());
+                UI.Menu(main, Resources.menuCopyGraphicToClipboard);
+                UI.Menu(main, Resources.menuReDo);
+                Assert.IsType<TopControlledLoop>(UI.Elements(main)[1]);
+            });
+        }
+
+        [Fact]
+        public void PreviewKeepsAMultipleChoiceWithDefaultBranchInsideTheFrame()
+        {
+            UI.Run(main =>
+            {
+                StructogramWindow w = UI.Window(main);
+                UI.Elements(main)[0].Text = "eine Anweisung, die breiter als die Auswahl ist";
+                UI.Click(UI.Control(w, UI.Elements(main)[0]));
+                UI.Tool(w, Resources.menuSwitchStatement);
+                ((SwitchStatement)UI.Elements(main)[1]).HasDefaultBranch = true;
+
+                UI.Answer<Form>(f => f.Text == Resources.menuPrintPreview, f =>
+                {
+                    // The frame is drawn from the top left margin corner (100, 100).
+                    Bitmap page = (Bitmap)UI.All<PictureBox>(f).Single().Image;
+                    int right = 100, bottom = 100, outside = 0;
+                    while (page.GetPixel(right + 1, 100).R < 128)
+                        right++;
+                    while (page.GetPixel(100, bottom + 1).R < 128)
+                        bottom++;
+                    for (int x = right + 1; x < page.Width; x++)
+                        for (int y = 101; y < bottom; y++)
+                            if (page.GetPixel(x, y).R < 128)
+                                outside++;
+                    Assert.Equal(0, outside);
+                    UI.Button(f, Resources.menuClose);
+                });
+                UI.Menu(main, Resources.menuPrintPreview);
             });
         }
 
