@@ -233,13 +233,17 @@ namespace Struktograf2
 
             cmbVariables.DisplayMember = "name_typ_anzahl";
             cmbVariables.ValueMember = "pos";
+            // Binding selects the first row; the selection handler is left out of it, so it
+            // neither replaces the chosen variable nor resets the index boxes.
+            cmbVariables.SelectedIndexChanged -= new EventHandler(this.cmbVariable_SelectedIndexChanged);
             cmbVariables.DataSource = tab;
+            cmbVariables.SelectedIndexChanged += new EventHandler(this.cmbVariable_SelectedIndexChanged);
             cmbVariables.Invalidate();
             try
             {
-                // This is a position in variables, not a row of the filtered table, so it can fall
-                // outside the rows and throw; the catch then clears the selection.
-                cmbVariables.SelectedIndex = variables.IndexOf(variable);
+                // The list is filtered, so the row is found by the "pos" value, the position in
+                // variables; with the variable absent no row matches.
+                cmbVariables.SelectedValue = variables.IndexOf(variable);
             }
             catch (Exception)
             {

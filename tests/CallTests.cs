@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Struktograf2.Properties;
@@ -53,6 +54,39 @@ namespace Struktograf2.Tests
                 call.Text = "";
                 UI.ContextMenu(UI.Control(w, call), Resources.dlgOpenStructByFunctionCall);
                 Assert.Same(target, UI.Main(main));
+            });
+        }
+
+        [Fact]
+        public void CallDialogKeepsTheAssignedArrayVariableAndItsIndex()
+        {
+            UI.Run(main =>
+            {
+                Structogram rechne = main.newStructogram("rechne");
+                rechne.ReturnType = "int";
+                main.openStructogram("main");
+                FunctionCall call = insertCall(main, "rechnen");
+                Variable feld = new Variable("feld", "int", 5, 1);
+                UI.Main(main).getContent().setVariables(new List<Variable> { new Variable("name", "char", 1, 1), new Variable("n", "int", 1, 1), feld, new Variable("k", "int", 1, 1) });
+                call.setTarget(rechne);
+                call.AssignedVariable = feld;
+                call.ArrayIndex = "2";
+
+                UI.Answer<FunctionCallCodeForm>(f =>
+                {
+                    Assert.Equal("2", f.cmbIndex1.Text);
+                    Assert.True(f.cmbIndex1.Enabled);
+                    // Rebuilding the filtered list after the local variables dialog keeps the
+                    // variable and its index.
+                    UI.Answer<VariablesForm>(v => UI.Button(v, "OK"));
+                    UI.Button(f, Resources.dlgLocalVariables);
+                    Assert.Same(feld, f.variable);
+                    Assert.Equal("2", f.cmbIndex1.Text);
+                    UI.Button(f, Resources.btnOK);
+                });
+                UI.ContextMenu(UI.Control(UI.Window(main), call), Resources.menuEditCode);
+                Assert.Same(feld, call.AssignedVariable);
+                Assert.Equal("2", call.ArrayIndex);
             });
         }
 
