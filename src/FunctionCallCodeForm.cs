@@ -193,6 +193,8 @@ namespace Struktograf2
             tab.Columns.Add("pos", typeof(int));
             object[] arr = new object[3];
             int pos = 0;
+            cmbIndex1.Items.Clear();
+            cmbIndex2.Items.Clear();
             foreach (Variable v in variables)
             {
                 if (v.Typ == txtReturnType.Text || txtReturnType.Text == "")
@@ -215,8 +217,7 @@ namespace Struktograf2
                         arr[1] = arr[1] + "*";
                     }
                     tab.Rows.Add(arr);
-                    // Only scalar integer variables are offered as index choices; they are
-                    // appended on each rebuild and never removed from the index lists.
+                    // Only scalar integer variables are offered as index choices.
                     if (v.ArrayLength <= 1)
                     {
                         if (v.Typ == "int" || v.Typ == "long" || v.Typ == "short")
