@@ -557,6 +557,7 @@ namespace Struktograf2
             // and not only this dialog's.
             ListViewItem itm;
             Variable var;
+            int length, length2;
 
             // Bei Aenderung
             if (changeMode)
@@ -574,6 +575,13 @@ namespace Struktograf2
                         // mode still ends below, so the edit has to be started again.
                         cmbTyp.SelectedIndex = 0;
                     }
+                    // Anzahlen, die keine Zahlen sind, werden abgelehnt, bevor die Variable
+                    // geaendert wird; der Aenderungsmodus bleibt, damit sie berichtigt werden.
+                    else if (!int.TryParse(txtCount.Text, out length) || !int.TryParse(txtCount2.Text, out length2))
+                    {
+                        MessageBox.Show(Properties.Resources.dlgArrayCountExplanation);
+                        return;
+                    }
                     else
                     {
                         // eigenschaften
@@ -581,8 +589,8 @@ namespace Struktograf2
                         var.Name = txtName.Text;
                         var.Meaning = txtMeaning.Text;
                         var.Value = txtWert.Text;
-                        var.ArrayLength = Convert.ToInt32(txtCount.Text);
-                        var.ArrayLength2 = Convert.ToInt32(txtCount2.Text);
+                        var.ArrayLength = length;
+                        var.ArrayLength2 = length2;
 
                         var.IstPointer = chbPointer.Checked;
 
@@ -601,8 +609,8 @@ namespace Struktograf2
                         itm.SubItems[5].Text = var.Value;
                     }
                 }
-                // Change mode always ends here, even when nothing was selected or the type was
-                // rejected.
+                // Change mode ends here, even when nothing was selected or the type was rejected;
+                // only a rejected count returns above.
                 this.changeMode = false;
                 btnAddNew.Text = Properties.Resources.dlgNew;
                 lblVariable.Text = Properties.Resources.dlgNewVariable + ":";
@@ -636,6 +644,13 @@ namespace Struktograf2
                 return;
             }
 
+            // Anzahlen pruefen, bevor die Zeile angelegt wird
+            if (!int.TryParse(txtCount.Text, out length) || !int.TryParse(txtCount2.Text, out length2))
+            {
+                MessageBox.Show(Properties.Resources.dlgArrayCountExplanation);
+                return;
+            }
+
             // Datentyp
             string Typ = cmbTyp.SelectedItem.ToString();
 
@@ -658,7 +673,7 @@ namespace Struktograf2
             variableslist.Items.Add(itm);
 
             // The Variable stores the bare type. The "*" exists only in the displayed text.
-            var = new Variable(txtName.Text, cmbTyp.SelectedItem.ToString(), Convert.ToInt32(txtCount.Text), Convert.ToInt32(txtCount2.Text));
+            var = new Variable(txtName.Text, cmbTyp.SelectedItem.ToString(), length, length2);
             var.Meaning = txtMeaning.Text;
             var.Value = txtWert.Text;
             var.IstPointer = chbPointer.Checked;
@@ -739,12 +754,13 @@ namespace Struktograf2
         /// <param name="e"></param>
         private void txtCount_TextChanged(object sender, EventArgs e)
         {
-            // Empty text is skipped, because Convert.ToInt32 would throw on it while the user
-            // clears the field. txtWert keeps its previous enabled state in that case.
-            if (txtCount.Text != "")
+            // Text that is no number, such as an empty field while the user clears it or pasted
+            // text, is skipped. txtWert keeps its previous enabled state in that case.
+            int length;
+            if (int.TryParse(txtCount.Text, out length))
             {
                 // With "1" or "0", the value field stays usable. With "2" or more, it is locked.
-                if (Convert.ToInt32(txtCount.Text) > 1)
+                if (length > 1)
                 {
                     txtWert.Enabled = false;
                 }

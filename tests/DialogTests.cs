@@ -60,6 +60,42 @@ namespace Struktograf2.Tests
         }
 
         [Fact]
+        public void VariablesDialogRefusesCountsThatAreNoNumbers()
+        {
+            UI.Run(main =>
+            {
+                UI.Answer<VariablesForm>(v =>
+                {
+                    TextBox count = UI.All<TextBox>(v).Single(t => t.Name == "txtCount");
+                    TextBox count2 = UI.All<TextBox>(v).Single(t => t.Name == "txtCount2");
+                    count.Text = "zwei";
+                    count.Text = "";
+                    UI.AnswerMessageBox(text => Assert.Equal(Resources.dlgArrayCountExplanation, text));
+                    UI.AddVariable(v, "summe", "int");
+                    Assert.Empty(v.variableslist.Items);
+                    Assert.Empty(v.variables);
+
+                    count.Text = "1";
+                    UI.AddVariable(v, "summe", "int");
+                    // A refused count in change mode leaves the variable as it was.
+                    v.variableslist.Items[0].Selected = true;
+                    UI.Raise(v.variableslist, "OnDoubleClick", System.EventArgs.Empty);
+                    v.txtName.Text = "gesamt";
+                    count2.Text = "";
+                    UI.AnswerMessageBox(text => Assert.Equal(Resources.dlgArrayCountExplanation, text));
+                    UI.Button(v, Resources.btnAccept);
+                    Assert.Equal("summe", v.variables.Single().Name);
+                    count2.Text = "1";
+                    UI.Button(v, Resources.btnAccept);
+                    UI.Button(v, "OK");
+                });
+                UI.Menu(main, Resources.menuGlobalVariables);
+
+                Assert.Equal("gesamt", main.getGlobalVariables().Single().Name);
+            });
+        }
+
+        [Fact]
         public void ForLoopDialogTakesCounterStartAndEndThroughTheSharedOkButton()
         {
             UI.Run(main =>
