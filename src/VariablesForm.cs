@@ -573,7 +573,7 @@ namespace Struktograf2
                         MessageBox.Show(Properties.Resources.dlgSelectTypeFromList + Properties.Resources.dlgCanCreateOwnTypes);
                         // After a rejected type, the combo box resets to the first entry. Change
                         // mode still ends below, so the edit has to be started again.
-                        cmbTyp.SelectedIndex = 0;
+                        cmbTyp.SelectedIndex = cmbTyp.Items.Count > 0 ? 0 : -1;
                     }
                     // Anzahlen, die keine Zahlen sind, werden abgelehnt, bevor die Variable
                     // geaendert wird; der Aenderungsmodus bleibt, damit sie berichtigt werden.
@@ -640,7 +640,7 @@ namespace Struktograf2
             if (cmbTyp.SelectedIndex < 0 || cmbTyp.SelectedIndex >= typeList.Count)
             {
                 MessageBox.Show(Properties.Resources.dlgSelectTypeFromList + Properties.Resources.dlgCanCreateOwnTypes);
-                cmbTyp.SelectedIndex = 0;
+                cmbTyp.SelectedIndex = cmbTyp.Items.Count > 0 ? 0 : -1;
                 return;
             }
 
