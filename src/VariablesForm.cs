@@ -532,7 +532,7 @@ namespace Struktograf2
                 variables.RemoveAt(i);
                 // controlList can hold variables that are not shown in this dialog, so the entry
                 // is found by name and not by index.
-                for (int j = 0; j < controlList.Count; j++)
+                for (int j = controlList.Count - 1; j >= 0; j--)
                 {
                     if (controlList[j].Name == name)
                     {
