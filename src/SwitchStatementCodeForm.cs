@@ -144,6 +144,8 @@ namespace Struktograf2
             this.variables = list;
 
             this.cmbVariables.Items.Clear();
+            this.cmbIndex1.Items.Clear();
+            this.cmbIndex2.Items.Clear();
             foreach (Variable item in variables)
             {
                 // The variable combo's positions mirror the list, which
