@@ -290,12 +290,12 @@ namespace Struktograf2
 
         /// <summary>
         /// The index texts are read again here because pressing OK need not fire Leave on the index
-        /// boxes first.
+        /// boxes first; the blank " " of a cleared box counts as no index.
         /// </summary>
         private void btnOK_Click_1(object sender, EventArgs e)
         {
-            index = cmbIndex1.Text;
-            index2 = cmbIndex2.Text;
+            index = cmbIndex1.Text.Trim();
+            index2 = cmbIndex2.Text.Trim();
 
             base.btnOK_Click(sender, e);
         }
@@ -370,6 +370,7 @@ namespace Struktograf2
             this.button1.Text = "Lokale Variablen...";
             this.button1.UseVisualStyleBackColor = true;
             this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click_1);
             // 
             // lblchooseIndex
             // 
