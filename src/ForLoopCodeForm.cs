@@ -92,6 +92,8 @@ namespace Struktograf2 {
             if (!f) cmbEnd.Text = this.loop.End;
         }
         private void cmbVariable_SelectedIndexChanged(object sender, EventArgs e) {
+            // Refilling sets the stored start and end values; the ones in the boxes are kept.
+            string start = cmbStart.Text, end = cmbEnd.Text;
             initializeComboBoxes();
             int index = -1;
 
@@ -105,6 +107,8 @@ namespace Struktograf2 {
                 cmbStart.Items.RemoveAt(index);
                 cmbEnd.Items.RemoveAt(index);
             }
+            cmbStart.Text = start;
+            cmbEnd.Text = end;
         }
 
         private void cmbVariable_Validating(object sender, CancelEventArgs e) {
