@@ -37,7 +37,7 @@ namespace Struktograf2
                 doc.XmlResolver = null;
                 doc.LoadXml(inhalt);
                 XmlElement root = doc.DocumentElement;
-                XmlElement sibling = (XmlElement)root.FirstChild;
+                XmlNode sibling = root.FirstChild;
                 int j = 0;
                 do
                 {
@@ -46,7 +46,7 @@ namespace Struktograf2
                         tips[j] = sibling.InnerText;
                         j++;
                     }
-                    sibling = (XmlElement)sibling.NextSibling;
+                    sibling = sibling.NextSibling;
                 } while ((sibling != null) && (j < 100));
                 // count is only set when the file loads without error, and it bounds the
                 // wrap-around in showTipp.
