@@ -193,6 +193,8 @@ namespace Struktograf2
             tab.Columns.Add("pos", typeof(int));
             object[] arr = new object[3];
             int pos = 0;
+            cmbIndex1.Items.Clear();
+            cmbIndex2.Items.Clear();
             foreach (Variable v in variables)
             {
                 if (v.Typ == txtReturnType.Text || txtReturnType.Text == "")
@@ -215,8 +217,7 @@ namespace Struktograf2
                         arr[1] = arr[1] + "*";
                     }
                     tab.Rows.Add(arr);
-                    // Only scalar integer variables are offered as index choices; they are
-                    // appended on each rebuild and never removed from the index lists.
+                    // Only scalar integer variables are offered as index choices.
                     if (v.ArrayLength <= 1)
                     {
                         if (v.Typ == "int" || v.Typ == "long" || v.Typ == "short")
@@ -233,13 +234,17 @@ namespace Struktograf2
 
             cmbVariables.DisplayMember = "name_typ_anzahl";
             cmbVariables.ValueMember = "pos";
+            // Binding selects the first row; the selection handler is left out of it, so it
+            // neither replaces the chosen variable nor resets the index boxes.
+            cmbVariables.SelectedIndexChanged -= new EventHandler(this.cmbVariable_SelectedIndexChanged);
             cmbVariables.DataSource = tab;
+            cmbVariables.SelectedIndexChanged += new EventHandler(this.cmbVariable_SelectedIndexChanged);
             cmbVariables.Invalidate();
             try
             {
-                // This is a position in variables, not a row of the filtered table, so it can fall
-                // outside the rows and throw; the catch then clears the selection.
-                cmbVariables.SelectedIndex = variables.IndexOf(variable);
+                // The list is filtered, so the row is found by the "pos" value, the position in
+                // variables; with the variable absent no row matches.
+                cmbVariables.SelectedValue = variables.IndexOf(variable);
             }
             catch (Exception)
             {
