@@ -266,8 +266,8 @@ namespace Struktograf2
         /// </summary>
         public void cut()
         {
-            // falls ein Element markiert ist
-            if (Structogram.activeElements.Count > 0)
+            // falls ein Element markiert ist (das Struktogramm selbst wird nicht ausgeschnitten)
+            if (Structogram.activeElements.Count > 0 && !(Structogram.activeElements[0] is Structogram))
             {
                 // Zwischenablage leeren
                 Structogram.clipList.Clear();
@@ -289,8 +289,8 @@ namespace Struktograf2
         /// </summary>
         public void copyToClipboard()
         {
-            // sofern ein Element markiert ist...
-            if (Structogram.activeElements.Count > 0)
+            // sofern ein Element markiert ist (das Struktogramm selbst wird nicht kopiert)...
+            if (Structogram.activeElements.Count > 0 && !(Structogram.activeElements[0] is Structogram))
             {
                 // Zwischenablage leeren
                 Structogram.clipList.Clear();

@@ -211,6 +211,24 @@ namespace Struktograf2.Tests
                 UI.ContextMenu(UI.Control(w, e[1]), Resources.menuPaste);
                 Assert.Equal(new[] { "a", "c", "b" }, e.Select(x => x.Text));
 
+                // A cut takes the whole selected range, and paste puts back only what was cut.
+                UI.Click(UI.Control(w, e[1]));
+                UI.Tool(w, "Mehrfach Auswählen");
+                UI.Click(UI.Control(w, e[2]));
+                UI.Tool(w, "Mehrfach Auswählen");
+                UI.ContextMenu(UI.Control(w, e[2]), Resources.menuCut);
+                Assert.Equal(new[] { "a" }, e.Select(x => x.Text));
+                UI.ContextMenu(UI.Control(w, e[0]), Resources.menuPaste);
+                Assert.Equal(new[] { "a", "c", "b" }, e.Select(x => x.Text));
+
+                // The structogram itself is neither copied nor cut; the clip stays as it was.
+                selectStructogram(w);
+                UI.Tool(w, Resources.menuCopy);
+                UI.Tool(w, Resources.menuCut);
+                UI.Click(UI.Control(w, e[2]));
+                UI.Tool(w, Resources.menuPaste);
+                Assert.Equal(new[] { "a", "c", "b", "c", "b" }, e.Select(x => x.Text));
+
                 UI.Click(UI.Control(w, e[0]));
                 UI.ContextMenu(UI.Control(w, e[0]), Resources.menuSurroundByBottomLoop);
                 BottomControlledLoop loop = Assert.IsType<BottomControlledLoop>(e[0]);
