@@ -415,6 +415,9 @@ namespace Struktograf2
             // Dateiname merken
             this.filename = name;
 
+            // Änderungsstatus merken, da save ihn schon vor dem Schreiben zurücksetzt
+            bool wasModified = modified;
+
             // XML-String aus dem Struktogramm erstellen
             save(ref xmlString);
 
@@ -433,7 +436,8 @@ namespace Struktograf2
             }
             catch (Exception e)
             {
-                // Fehler weitergeben
+                // Änderungsstatus wiederherstellen und Fehler weitergeben
+                modified = wasModified;
                 throw e;
             }
             finally

@@ -105,7 +105,13 @@ namespace Struktograf2.Tests
 
                 string file = Path.Combine(UI.TempDir("xml"), "hilfe.xml");
                 s.getContent().getElement(0).Text = "gespeichert";
+                // A failed write leaves the structogram modified.
+                UI.Click(UI.Control(w, s.getContent().getElement(0)));
+                UI.Tool(w, Resources.menuStatement);
+                Assert.ThrowsAny<IOException>(() => s.saveAs(Path.Combine(file, "fehlt.xml")));
+                Assert.True(s.Modified);
                 s.saveAs(file);
+                Assert.False(s.Modified);
 
                 UI.AnswerMessageBox(text => Assert.Equal(Resources.txtDeleteStructogramQuestion, text), "YesClick");
                 UI.Menu(main, Resources.menuDeleteStructogram);
