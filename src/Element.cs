@@ -327,9 +327,10 @@ namespace Struktograf2
                         if (selectionList.Contains(targetElement))
                             throw (new Exception(Resources.txtSourceBlockEqualsTargetBlock));
                      
-                        // element is child of first action block
-                        if (targetElement.isChildOf(selectionList[0]))
-                            throw (new Exception(Resources.txtSourceBlockContainsTargetBlock));
+                        // element is child of one of the action blocks
+                        foreach (Element c in selectionList)
+                            if (targetElement.isChildOf(c))
+                                throw (new Exception(Resources.txtSourceBlockContainsTargetBlock));
                        
                         // For a move, the elements are taken out of the first element's block
                         // before the target index is read, so the index already accounts for their

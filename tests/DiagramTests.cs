@@ -290,6 +290,19 @@ namespace Struktograf2.Tests
                 Assert.Equal(Resources.txtSourceBlockContainsTargetBlock, message);
                 Assert.Same(loop, UI.Elements(main)[1]);
                 Assert.Same(inner, loop.getContent().getElements().Single());
+
+                // Nor together with the element before it, when the loop is not the first one dragged.
+                message = null;
+                UI.AnswerMessageBox(text => message = text);
+                UI.Click(UI.Control(w, UI.Elements(main)[0]));
+                UI.Tool(w, "Mehrfach Auswählen");
+                UI.Click(UI.Control(w, loop));
+                UI.Tool(w, "Mehrfach Auswählen");
+                drop(w, loop, inner, false, true);
+
+                Assert.Equal(Resources.txtSourceBlockContainsTargetBlock, message);
+                Assert.Equal(2, UI.Elements(main).Count);
+                Assert.Same(inner, loop.getContent().getElements().Single());
             });
         }
 
