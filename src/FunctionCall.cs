@@ -49,6 +49,9 @@ namespace Struktograf2
             f.Text = this.Text;
             f.code = this.code;
             f.target = this.target;
+            f.assignedVariable = this.assignedVariable;
+            f.arrayIndex = this.arrayIndex;
+            f.arrayIndex2 = this.arrayIndex2;
             return f;
         }
 
@@ -103,7 +106,18 @@ namespace Struktograf2
             }
             if (assignedVariable.Typ != "void")
             {
-                s = s + assignedVariable.Name + " = ";
+                // Indices as for arguments: only for arrays with a nonblank index, the second needs
+                // the first, e.g. a[i][j] = ...
+                s = s + assignedVariable.Name;
+                if (assignedVariable.ArrayLength > 1 && !String.IsNullOrWhiteSpace(arrayIndex))
+                {
+                    s = s + "[" + arrayIndex + "]";
+                    if (assignedVariable.ArrayLength2 > 1 && !String.IsNullOrWhiteSpace(arrayIndex2))
+                    {
+                        s = s + "[" + arrayIndex2 + "]";
+                    }
+                }
+                s = s + " = ";
             }
 
             // The target's function name is used when present; otherwise the element's text serves
@@ -170,6 +184,8 @@ namespace Struktograf2
             xmlString = xmlString + Structogram.maskXml(assignedVariable.Name);
             xmlString = xmlString + "' arrayIndex = '";
             xmlString = xmlString + Structogram.maskXml(this.arrayIndex);
+            xmlString = xmlString + "' arrayIndex2 = '";
+            xmlString = xmlString + Structogram.maskXml(this.arrayIndex2);
             xmlString = xmlString + "'/>";
             foreach (Argument argument in this.arguments)
             {
@@ -219,11 +235,12 @@ namespace Struktograf2
                 }
 
                 // The variable is resolved by name in the block's visible variables; if none
-                // matches, the assigned variable and array index stay unchanged.
+                // matches, the assigned variable and array indices stay unchanged.
                 if (node.Name == "variable")
                 {
                     String variableName = node.GetAttribute("name");
                     String arrIndex = node.GetAttribute("arrayIndex");
+                    String arrIndex2 = node.GetAttribute("arrayIndex2");
                     List<Variable> allVariables = this.block.getAllVariables();
                     foreach (Variable var in allVariables)
                     {
@@ -231,6 +248,7 @@ namespace Struktograf2
                         {
                             this.AssignedVariable = var;
                             this.ArrayIndex = arrIndex;
+                            this.ArrayIndex2 = arrIndex2;
                         }
                     }
                 }

@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Struktograf2.Properties;
 using Xunit;
@@ -53,6 +55,39 @@ namespace Struktograf2.Tests
                 call.Text = "";
                 UI.ContextMenu(UI.Control(w, call), Resources.dlgOpenStructByFunctionCall);
                 Assert.Same(target, UI.Main(main));
+            });
+        }
+
+        [Fact]
+        public void ACallAssignedToAnArrayElementKeepsBothIndicesInCodeCopyAndFile()
+        {
+            UI.Run(main =>
+            {
+                main.newStructogram("hilfe").ReturnType = "int";
+                main.openStructogram("main");
+                Variable a = new Variable("a", "int", 5, 3);
+                a.Meaning = "";
+                a.Value = "";
+                UI.Main(main).getContent().addVariable(a);
+                FunctionCall call = insertCall(main, "hilfe");
+                UI.Answer<FunctionCallCodeForm>(c =>
+                {
+                    c.cmbName.SelectedItem = "hilfe";
+                    c.setVariable(a);
+                    c.cmbIndex1.Text = "i";
+                    UI.Button(c, Resources.btnOK);
+                });
+                UI.ContextMenu(UI.Control(UI.Window(main), call), Resources.menuEditCode);
+                call.ArrayIndex2 = "j";
+                Assert.Contains("\ta[i][j] = hilfe( );\n", UI.Main(main).createCode(false));
+
+                // A pasted copy and the saved and opened project keep both indices.
+                UI.ContextMenu(UI.Control(UI.Window(main), call), Resources.menuCopy);
+                UI.ContextMenu(UI.Control(UI.Window(main), call), Resources.menuPaste);
+                string path = Path.Combine(UI.TempDir("call"), "projekt.sgf");
+                main.saveProjectAs(path);
+                main.openProject(path);
+                Assert.Equal(2, Regex.Matches(UI.Main(main).createCode(false), @"\ta\[i\]\[j\] = hilfe\( \);\n").Count);
             });
         }
 
