@@ -52,6 +52,10 @@ namespace Struktograf2
             f.assignedVariable = this.assignedVariable;
             f.arrayIndex = this.arrayIndex;
             f.arrayIndex2 = this.arrayIndex2;
+            foreach (Argument argument in this.arguments)
+            {
+                f.arguments.Add(argument.copyToClone(block));
+            }
             return f;
         }
 
@@ -72,6 +76,8 @@ namespace Struktograf2
                 }
             }
 
+            // The arguments of the base copy are replaced by arguments bound to b.
+            f.arguments.Clear();
             foreach (Argument argument in this.arguments)
             {
                 Argument newArgument = argument.copyToClone(b);

@@ -63,12 +63,20 @@ namespace Struktograf2.Tests
         {
             UI.Run(main =>
             {
-                main.newStructogram("hilfe").ReturnType = "int";
+                Structogram helper = main.newStructogram("hilfe");
+                helper.ReturnType = "int";
+                Parameter p = new Parameter();
+                p.setVariable(new Variable("n", "int", 1, 1));
+                helper.getParameter().Add(p);
                 main.openStructogram("main");
                 Variable a = new Variable("a", "int", 5, 3);
-                a.Meaning = "";
-                a.Value = "";
-                UI.Main(main).getContent().addVariable(a);
+                Variable k = new Variable("k", "int", 1, 1);
+                foreach (Variable v in new[] { a, k })
+                {
+                    v.Meaning = "";
+                    v.Value = "";
+                    UI.Main(main).getContent().addVariable(v);
+                }
                 FunctionCall call = insertCall(main, "hilfe");
                 UI.Answer<FunctionCallCodeForm>(c =>
                 {
@@ -79,15 +87,20 @@ namespace Struktograf2.Tests
                 });
                 UI.ContextMenu(UI.Control(UI.Window(main), call), Resources.menuEditCode);
                 call.ArrayIndex2 = "j";
-                Assert.Contains("\ta[i][j] = hilfe( );\n", UI.Main(main).createCode(false));
+                Argument argument = new Argument(call.getBlock());
+                argument.setVariable(k);
+                argument.ParameterName = "n";
+                call.getArguments().Add(argument);
+                Assert.Contains("\ta[i][j] = hilfe( k);\n", UI.Main(main).createCode(false));
 
-                // A pasted copy and the saved and opened project keep both indices.
+                // A pasted copy keeps the indices and the argument, the saved and opened project the indices.
                 UI.ContextMenu(UI.Control(UI.Window(main), call), Resources.menuCopy);
                 UI.ContextMenu(UI.Control(UI.Window(main), call), Resources.menuPaste);
+                Assert.Equal(2, Regex.Matches(UI.Main(main).createCode(false), @"\ta\[i\]\[j\] = hilfe\( k\);\n").Count);
                 string path = Path.Combine(UI.TempDir("call"), "projekt.sgf");
                 main.saveProjectAs(path);
                 main.openProject(path);
-                Assert.Equal(2, Regex.Matches(UI.Main(main).createCode(false), @"\ta\[i\]\[j\] = hilfe\( \);\n").Count);
+                Assert.Equal(2, Regex.Matches(UI.Main(main).createCode(false), @"\ta\[i\]\[j\] = hilfe\(").Count);
             });
         }
 
