@@ -173,6 +173,7 @@ namespace Struktograf2
             // the old parent, unlike copyToClone.
             Block newBlock = new Block(stackLevel, parent);
             newBlock.text = text;
+            newBlock.code = code;
 
             //das Statement entfernen
             newBlock.removeAll();
@@ -201,6 +202,7 @@ namespace Struktograf2
             // rather than to the original.
             Block newBlock = new Block(stackLevel, newParent);
             newBlock.text = text;
+            newBlock.code = code;
 
             //das Statement entfernen
             newBlock.removeAll();
