@@ -266,8 +266,8 @@ namespace Struktograf2
         /// </summary>
         public void cut()
         {
-            // falls ein Element markiert ist
-            if (Structogram.activeElements.Count > 0)
+            // falls ein Element markiert ist (das Struktogramm selbst wird nicht ausgeschnitten)
+            if (Structogram.activeElements.Count > 0 && !(Structogram.activeElements[0] is Structogram))
             {
                 // Zwischenablage leeren
                 Structogram.clipList.Clear();
@@ -289,8 +289,8 @@ namespace Struktograf2
         /// </summary>
         public void copyToClipboard()
         {
-            // sofern ein Element markiert ist...
-            if (Structogram.activeElements.Count > 0)
+            // sofern ein Element markiert ist (das Struktogramm selbst wird nicht kopiert)...
+            if (Structogram.activeElements.Count > 0 && !(Structogram.activeElements[0] is Structogram))
             {
                 // Zwischenablage leeren
                 Structogram.clipList.Clear();
@@ -415,6 +415,9 @@ namespace Struktograf2
             // Dateiname merken
             this.filename = name;
 
+            // Änderungsstatus merken, da save ihn schon vor dem Schreiben zurücksetzt
+            bool wasModified = modified;
+
             // XML-String aus dem Struktogramm erstellen
             save(ref xmlString);
 
@@ -433,7 +436,8 @@ namespace Struktograf2
             }
             catch (Exception e)
             {
-                // Fehler weitergeben
+                // Änderungsstatus wiederherstellen und Fehler weitergeben
+                modified = wasModified;
                 throw e;
             }
             finally

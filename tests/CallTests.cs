@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Struktograf2.Properties;
 using Xunit;
@@ -87,6 +89,52 @@ namespace Struktograf2.Tests
                 UI.ContextMenu(UI.Control(UI.Window(main), call), Resources.menuEditCode);
                 Assert.Same(feld, call.AssignedVariable);
                 Assert.Equal("2", call.ArrayIndex);
+            });
+        }
+
+        [Fact]
+        public void ACallAssignedToAnArrayElementKeepsBothIndicesInCodeCopyAndFile()
+        {
+            UI.Run(main =>
+            {
+                Structogram helper = main.newStructogram("hilfe");
+                helper.ReturnType = "int";
+                Parameter p = new Parameter();
+                p.setVariable(new Variable("n", "int", 1, 1));
+                helper.getParameter().Add(p);
+                main.openStructogram("main");
+                Variable a = new Variable("a", "int", 5, 3);
+                Variable k = new Variable("k", "int", 1, 1);
+                foreach (Variable v in new[] { a, k })
+                {
+                    v.Meaning = "";
+                    v.Value = "";
+                    UI.Main(main).getContent().addVariable(v);
+                }
+                FunctionCall call = insertCall(main, "hilfe");
+                UI.Answer<FunctionCallCodeForm>(c =>
+                {
+                    c.cmbName.SelectedItem = "hilfe";
+                    c.setVariable(a);
+                    c.cmbIndex1.Text = "i";
+                    UI.Button(c, Resources.btnOK);
+                });
+                UI.ContextMenu(UI.Control(UI.Window(main), call), Resources.menuEditCode);
+                call.ArrayIndex2 = "j";
+                Argument argument = new Argument(call.getBlock());
+                argument.setVariable(k);
+                argument.ParameterName = "n";
+                call.getArguments().Add(argument);
+                Assert.Contains("\ta[i][j] = hilfe( k);\n", UI.Main(main).createCode(false));
+
+                // A pasted copy keeps the indices and the argument, the saved and opened project the indices.
+                UI.ContextMenu(UI.Control(UI.Window(main), call), Resources.menuCopy);
+                UI.ContextMenu(UI.Control(UI.Window(main), call), Resources.menuPaste);
+                Assert.Equal(2, Regex.Matches(UI.Main(main).createCode(false), @"\ta\[i\]\[j\] = hilfe\( k\);\n").Count);
+                string path = Path.Combine(UI.TempDir("call"), "projekt.sgf");
+                main.saveProjectAs(path);
+                main.openProject(path);
+                Assert.Equal(2, Regex.Matches(UI.Main(main).createCode(false), @"\ta\[i\]\[j\] = hilfe\(").Count);
             });
         }
 
