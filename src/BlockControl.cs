@@ -95,9 +95,9 @@ namespace Struktograf2
                 try
                 {
 
-                    // Dropping an element into one of its own sub-blocks would make it contain
+                    // Dropping elements into a sub-block of one of them would make it contain
                     // itself, so this case is refused with a message.
-                    if (block.isChildOf(Structogram.clipList[0]))
+                    if (Structogram.clipList.Exists(c => block.isChildOf(c)))
                     {
                         throw new Exception(Struktograf2.Properties.Resources.txtSourceBlockContainsTargetBlock);
 

@@ -209,6 +209,7 @@ namespace Struktograf2 {
                 // index
                 // alt bleibt auch wenn nichts ausgewaehlt wird
                 ((FunctionCall) element).ArrayIndex = callCodeForm.cmbIndex1.Text;
+                ((FunctionCall) element).ArrayIndex2 = callCodeForm.cmbIndex2.Text;
 
                 // extern zuordnen
                 if (callCodeForm.variable != null) {

@@ -117,10 +117,10 @@ namespace Struktograf2.Tests
                     c.cmbName.SelectedItem = "hilfe";
                     c.setVariable(a);
                     c.cmbIndex1.Text = "i";
+                    c.cmbIndex2.Text = "j";
                     UI.Button(c, Resources.btnOK);
                 });
                 UI.ContextMenu(UI.Control(UI.Window(main), call), Resources.menuEditCode);
-                call.ArrayIndex2 = "j";
                 Argument argument = new Argument(call.getBlock());
                 argument.setVariable(k);
                 argument.ParameterName = "n";

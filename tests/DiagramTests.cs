@@ -303,6 +303,16 @@ namespace Struktograf2.Tests
                 Assert.Equal(Resources.txtSourceBlockContainsTargetBlock, message);
                 Assert.Equal(2, UI.Elements(main).Count);
                 Assert.Same(inner, loop.getContent().getElements().Single());
+
+                // Nor onto the loop's body block.
+                message = null;
+                UI.AnswerMessageBox(text => message = text);
+                loop.addToClipList();
+                UI.Raise(UI.Control(w, inner).Parent, "OnDragDrop", new DragEventArgs(null, 0, 0, 0, DragDropEffects.All, DragDropEffects.Move));
+
+                Assert.Equal(Resources.txtSourceBlockContainsTargetBlock, message);
+                Assert.Equal(2, UI.Elements(main).Count);
+                Assert.Same(inner, loop.getContent().getElements().Single());
             });
         }
 
