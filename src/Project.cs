@@ -105,6 +105,10 @@ namespace Struktograf2
                         structograms.Add(tmpStruct);
                     }
                 }
+                //Aufrufe wieder mit den aufgerufenen Struktogrammen verbinden
+                foreach (Structogram st in structograms)
+                    foreach (FunctionCall f in st.getFunctionCalls())
+                        f.setTarget(getStructogramByCode(f.Code));
             }
             catch (System.Exception e)
             {

@@ -127,14 +127,14 @@ namespace Struktograf2.Tests
                 call.getArguments().Add(argument);
                 Assert.Contains("\ta[i][j] = hilfe( k);\n", UI.Main(main).createCode(false));
 
-                // A pasted copy keeps the indices and the argument, the saved and opened project the indices.
+                // A pasted copy keeps the indices and the argument, and so does the saved and opened project.
                 UI.ContextMenu(UI.Control(UI.Window(main), call), Resources.menuCopy);
                 UI.ContextMenu(UI.Control(UI.Window(main), call), Resources.menuPaste);
                 Assert.Equal(2, Regex.Matches(UI.Main(main).createCode(false), @"\ta\[i\]\[j\] = hilfe\( k\);\n").Count);
                 string path = Path.Combine(UI.TempDir("call"), "projekt.sgf");
                 main.saveProjectAs(path);
                 main.openProject(path);
-                Assert.Equal(2, Regex.Matches(UI.Main(main).createCode(false), @"\ta\[i\]\[j\] = hilfe\(").Count);
+                Assert.Equal(2, Regex.Matches(UI.Main(main).createCode(false), @"\ta\[i\]\[j\] = hilfe\( k\);\n").Count);
             });
         }
 
