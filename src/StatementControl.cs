@@ -48,7 +48,9 @@ namespace Struktograf2
             lblText.Text = txtText.Text;
             txtText.Hide();
             setTextFocus(false);
-            reDraw();
+            // Rebuilt after the event, as the click that took the focus may still be at work on a
+            // control that the rebuild disposes.
+            BeginInvoke(new MethodInvoker(reDraw));
         }
 
         internal override void setElement(Element e)

@@ -136,8 +136,9 @@ namespace Struktograf2
                 mainForm.Singleton.updateStructogramView();
 			}
 			// Runs even without a structogram so the window always repaints after focus moves
-			// away.
-			parentForm.reDraw(false);
+			// away; only after the event, as the click that took the focus may still be at work on
+			// this control, which the rebuild disposes.
+			parentForm.BeginInvoke(new MethodInvoker(delegate { parentForm.reDraw(false); }));
 		}
 
 

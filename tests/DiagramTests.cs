@@ -154,7 +154,8 @@ namespace Struktograf2.Tests
                 UI.Raise(w, "OnKeyUp", new KeyEventArgs(Keys.Y));
                 Assert.Equal("x = 1", box.Text);
 
-                UI.Raise(box, "OnLostFocus", EventArgs.Empty);
+                // A click on the diagram ends the edit.
+                UI.Press(w.structogramControl1);
                 Assert.Equal("x = 1", statement.Text);
                 Assert.Contains("// x = 1", UI.Main(main).createCode(false));
                 Assert.Equal("x = 1", UI.All<Label>(UI.Control(w, statement)).Single().Text);

@@ -173,7 +173,7 @@ namespace Struktograf2.Tests
                 w.structogramControl1.edit();
                 TextBox title = UI.All<TextBox>(w.structogramControl1).Single(t => t.Name == "txtTitle");
                 title.Text = "hilfe";
-                UI.Raise(w, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 700, 500, 0));
+                UI.Press(w.structogramControl1);
                 Assert.Equal("hilfe", s.Title);
                 Assert.Equal("hilfe", w.Text);
 

@@ -225,6 +225,18 @@ namespace Struktograf2.Tests
             Raise(c, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
         }
 
+        /// <summary>
+        /// Presses and releases the left mouse button on the control through its window messages,
+        /// as the windowing system does.
+        /// </summary>
+        public static void Press(Control c)
+        {
+            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (int message in new[] { 0x201, 0x202 })
+                wndProc.Invoke(c, new object[] { Message.Create(c.Handle, message, IntPtr.Zero, (IntPtr)((5 << 16) | 5)) });
+            Application.DoEvents();
+        }
+
         public static string TempDir(string name)
         {
             string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "struktograf-" + name);
