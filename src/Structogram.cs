@@ -705,8 +705,9 @@ namespace Struktograf2
             // Quelltext für den Inhalt erstellen
             content.createCode(ref s);
 
-            // fertigen String zurückgeben
-            return s;
+            // fertigen String zurückgeben, ohne das "@", das die aktiven Elemente am Zeilenanfang
+            // markiert: es ist kein C-Code, und kein Fenster liest es
+            return System.Text.RegularExpressions.Regex.Replace(s, "^@", "", System.Text.RegularExpressions.RegexOptions.Multiline);
         }
 
         /// <summary>

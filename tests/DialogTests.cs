@@ -165,11 +165,14 @@ namespace Struktograf2.Tests
                 main.saveProjectAs(Path.Combine(dir, "code.sgf"));
                 StructogramWindow w = UI.Window(main);
                 Structogram s = UI.Main(main);
+                UI.Click(UI.Control(w, s.getContent().getElements()[0]));
 
                 UI.Menu(main, Resources.menuShowStructogramCode);
                 CodeEditor editor = main.MdiChildren.OfType<CodeEditor>().Single();
                 TextBox text = UI.All<TextBox>(editor).Single();
                 Assert.Equal(s.createCode(true), text.Text.Replace("\r\n", "\n"));
+                // The selected statement is written as any other, with no mark.
+                Assert.DoesNotContain("@", text.Text);
 
                 s.getContent().getElements()[0].Code = "x = 2";
                 w.reDraw(false);
