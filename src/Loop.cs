@@ -166,20 +166,19 @@ namespace Struktograf2
         {
         	// Lifts the content elements into the parent block at the loop's position, keeping
         	// their order, and then drops the loop.
-        	Block parent1 = this.getBlock();
-        	Block parent2 = this.content;
-        	List<Element> list = parent2.getElements();
-        	int index = parent1.getIndex(this);
+        	Block parentBlock = this.getBlock();
+        	List<Element> list = this.content.getElements();
+        	int index = parentBlock.getIndex(this);
         	int count = 0;
         	foreach (Element e in list)
         	{
         		// Each insert goes one slot further on, so with the loop at index 3 and two
         		// children they land at 3 and 4 and the loop moves to 5 before it is removed.
-        		parent1.add(list[count], index);
+        		parentBlock.add(list[count], index);
         		count++;
         		index++;
         	}
-        	parent1.remove(this);
+        	parentBlock.remove(this);
         }
     }
 

@@ -454,7 +454,7 @@ namespace Struktograf2
         internal static void updateProject(String path)
         {
             String file = path.Substring(0,path.LastIndexOf('.'));
-            String individualFilePath = path.Substring(0, path.LastIndexOf('\\'));
+            String projectDirectory = path.Substring(0, path.LastIndexOf('\\'));
 
             try
             {
@@ -479,8 +479,8 @@ namespace Struktograf2
                 //Titel wird aus XML-File ausgelesen
                 string title = root.GetAttribute("title");
 
-                String folderPath = individualFilePath + "\\Struktogramme";
-                String destinationPath = individualFilePath + "\\structograms";
+                String folderPath = projectDirectory + "\\Struktogramme";
+                String destinationPath = projectDirectory + "\\structograms";
                 try
                 {
                     System.IO.Directory.Move(folderPath, destinationPath);
@@ -524,9 +524,9 @@ namespace Struktograf2
                             strukt_file = curNode.GetAttribute("_file");
 
                         //Wenn Ordnerstruktur vor dem Update bereits im neuen VErzeichnis war
-                        string fullpath1 = individualFilePath + "\\structograms\\" + strukt_file + ".xml";
+                        string fullpath1 = projectDirectory + "\\structograms\\" + strukt_file + ".xml";
                         //Wenn es noch im alten Verzeichnis war
-                        string fullpath2 = individualFilePath + "\\Struktogramme\\" + strukt_file + ".xml";
+                        string fullpath2 = projectDirectory + "\\Struktogramme\\" + strukt_file + ".xml";
                         //Schleifenmanagement
                         String xmlSTRUKT = "";
                         try
@@ -549,7 +549,7 @@ namespace Struktograf2
                             {
                                 OpenFileDialog openFileDialog = new OpenFileDialog();
                                 openFileDialog.Title = "Wo ist " + strukt_file + "?";
-                                string initialpath = individualFilePath + "\\structograms";
+                                string initialpath = projectDirectory + "\\structograms";
                                 openFileDialog.InitialDirectory = initialpath;
                                 openFileDialog.Filter = "xml Files (*.xml)|*.xml|All Files (*.*)|*.*";
                                 if (openFileDialog.ShowDialog() == DialogResult.OK)

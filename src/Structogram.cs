@@ -143,7 +143,7 @@ namespace Struktograf2
             int pos = 0;
 
             // das neu einzufügende Element
-            Element selectedElement = null;
+            Element newElement = null;
 
             // falls ein Element im Struktogramm ausgewählt ist
             if (Structogram.activeElements.Count > 0)
@@ -184,32 +184,32 @@ namespace Struktograf2
                     // sofern der Parent-Block des einzuordnenden Elements existiert...
                     if (b != null)
                     {
-                        // A type outside these cases leaves selectedElement null, and that null is
+                        // A type outside these cases leaves newElement null, and that null is
                         // still handed to b.add below.
                         switch (typ)
                         {
                             // ...entsprechend des einzufügenden Elementtyps das
                             // neue Element initialisieren
                             case Elementtyp.eStatement:
-                                selectedElement = new Statement(b);
+                                newElement = new Statement(b);
                                 break;
                             case Elementtyp.eConditionalStatement:
-                                selectedElement = new ConditionalStatement(b);
+                                newElement = new ConditionalStatement(b);
                                 break;
                             case Elementtyp.eSwitchStatement:
-                                selectedElement = new SwitchStatement(b);
+                                newElement = new SwitchStatement(b);
                                 break;
                             case Elementtyp.eTopControlledLoop:
-                                selectedElement = new TopControlledLoop(b);
+                                newElement = new TopControlledLoop(b);
                                 break;
                             case Elementtyp.eBottomControlledLoop:
-                                selectedElement = new BottomControlledLoop(b);
+                                newElement = new BottomControlledLoop(b);
                                 break;
                             case Elementtyp.eForLoop:
-                                selectedElement = new ForLoop(b);
+                                newElement = new ForLoop(b);
                                 break;
                             case Elementtyp.eFunctionCall:
-                                selectedElement = new FunctionCall(b);
+                                newElement = new FunctionCall(b);
                                 break;
                         }
 
@@ -217,12 +217,12 @@ namespace Struktograf2
                     }
 
                     // Element hinzufügen
-                    b.add(selectedElement, pos + 1);
+                    b.add(newElement, pos + 1);
                 }
                 else if (((e is Structogram) == true) && ((Structogram)e).getContent().getElementCount() == 0)
                 {
                     // ansonsten sofern das aktive Element ein Struktogramm ist und der Hauptblock keine Elemente enthält, ...
-                    ((Structogram)e).getContent().add(selectedElement, 0);
+                    ((Structogram)e).getContent().add(newElement, 0);
                 }
 
                 // Änderung melden
@@ -846,8 +846,8 @@ namespace Struktograf2
         /// <summary>
         /// Speichert den Header für die Datei in eine Datei
         /// </summary>
-        /// <param name="directory">Speicher Ort und Dateiname</param>
-        internal void saveHeaderToFile(String directory)
+        /// <param name="filePath">Speicher Ort und Dateiname</param>
+        internal void saveHeaderToFile(String filePath)
         {
             // Datenstrom erstellen
             StreamWriter writer = null;
@@ -857,7 +857,7 @@ namespace Struktograf2
             try
             {
                 // raus schreiben
-                writer = new StreamWriter(directory, false);
+                writer = new StreamWriter(filePath, false);
 
                 // Funktionsdefinition hinzufügen
                 string header = "extern " + savePrototype();
@@ -881,8 +881,8 @@ namespace Struktograf2
         /// <summary>
         /// Speichert den Code in eine Datei
         /// </summary>
-        /// <param name="directory">Pfad und Dateiname wo die Datei gespeichert werden soll</param>
-        internal void saveCodeInSingleFile(String directory, String projectTitle)
+        /// <param name="filePath">Pfad und Dateiname wo die Datei gespeichert werden soll</param>
+        internal void saveCodeInSingleFile(String filePath, String projectTitle)
         {
             // Datenstrom erstellen
             StreamWriter writer = null;
@@ -890,7 +890,7 @@ namespace Struktograf2
             try
             {
                 // eine Datei zum schreiben öffnen
-                writer = new StreamWriter(directory, false);
+                writer = new StreamWriter(filePath, false);
 
                 // die Include-Zeilen an den Anfang schreiben
                 String includes = createIncludes(projectTitle);

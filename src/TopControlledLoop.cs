@@ -76,11 +76,11 @@ namespace Struktograf2
         internal BottomControlledLoop getBottomLoop()
         {
         	// Text, code and content carry over; only the loop kind changes.
-        	BottomControlledLoop old = new BottomControlledLoop(null);
-        	old.Text = this.Text;
-        	old.Code = this.Code;
-        	old.setContent((Block)this.content.copy());
-        	return old;
+        	BottomControlledLoop bcl = new BottomControlledLoop(null);
+        	bcl.Text = this.Text;
+        	bcl.Code = this.Code;
+        	bcl.setContent((Block)this.content.copy());
+        	return bcl;
         }
         
         /// <summary>
