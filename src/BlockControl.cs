@@ -244,15 +244,15 @@ namespace Struktograf2
 
         internal void calculateMinimumBounds(Graphics g)
         {
-            int referenceHeight = Struktograf2.Properties.Settings.Default.referenceSize;
+            int referenceSize = Struktograf2.Properties.Settings.Default.referenceSize;
 
-            minimumWidth = referenceHeight;
+            minimumWidth = referenceSize;
             int minimumHeigth = 0;
             // In code view the width is measured for the fixed string "default" instead of the
             // block text.
             string text = isCodeView ? "default" : block.Text;
             textWidth = (int)(g.MeasureString(text, Struktograf2.Properties.Settings.Default.Schriftart).Width);
-            MinimumSize = new System.Drawing.Size(referenceHeight, referenceHeight);
+            MinimumSize = new System.Drawing.Size(referenceSize, referenceSize);
 
             foreach (Control c in Controls)
             {
@@ -269,8 +269,8 @@ namespace Struktograf2
 
             // Height is the sum of the child minimum heights, but at least referenceSize so an
             // empty block stays visible.
-            this.minimumHeight = (minimumHeigth > referenceHeight) ?
-                            minimumHeigth : referenceHeight;
+            this.minimumHeight = (minimumHeigth > referenceSize) ?
+                            minimumHeigth : referenceSize;
         }
 
         public int MinimumHeight
@@ -305,8 +305,8 @@ namespace Struktograf2
 
         internal void placeOnPage(int x, int y, int width, int height)
         {
-            int referenceHeight = Struktograf2.Properties.Settings.Default.referenceSize;
-            MinimumSize = new System.Drawing.Size(referenceHeight, referenceHeight);
+            int referenceSize = Struktograf2.Properties.Settings.Default.referenceSize;
+            MinimumSize = new System.Drawing.Size(referenceSize, referenceSize);
 
             SetBounds(x, y, width, height);
             // Unlike position, page coordinates are absolute, so each child is offset by this

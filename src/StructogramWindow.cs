@@ -193,7 +193,7 @@ namespace Struktograf2 {
 			this.btnStatement.ToolTipText = Properties.Resources.menuStatement;
 			this.btnStatement.Click += new System.EventHandler(this.btnNewElement_Click);
 			this.btnStatement.MouseDown += new System.Windows.Forms.MouseEventHandler(this.btn_MouseDown);
-			this.btnStatement.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnNewElementMouseMoveobject);
+			this.btnStatement.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnNewElement_MouseMove);
 			// 
 			// btnConditionalStatement
 			// 
@@ -208,7 +208,7 @@ namespace Struktograf2 {
 			this.btnConditionalStatement.ToolTipText = Properties.Resources.menuConditionalStatement;
 			this.btnConditionalStatement.Click += new System.EventHandler(this.btnNewElement_Click);
 			this.btnConditionalStatement.MouseDown += new System.Windows.Forms.MouseEventHandler(this.btn_MouseDown);
-			this.btnConditionalStatement.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnNewElementMouseMoveobject);
+			this.btnConditionalStatement.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnNewElement_MouseMove);
 			// 
 			// btnSwitchStatement
 			// 
@@ -222,7 +222,7 @@ namespace Struktograf2 {
 			this.btnSwitchStatement.ToolTipText = Properties.Resources.menuSwitchStatement;
 			this.btnSwitchStatement.Click += new System.EventHandler(this.btnNewElement_Click);
 			this.btnSwitchStatement.MouseDown += new System.Windows.Forms.MouseEventHandler(this.btn_MouseDown);
-			this.btnSwitchStatement.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnNewElementMouseMoveobject);
+			this.btnSwitchStatement.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnNewElement_MouseMove);
 			// 
 			// btnTopControlledLoop
 			// 
@@ -236,7 +236,7 @@ namespace Struktograf2 {
 			this.btnTopControlledLoop.ToolTipText = Properties.Resources.menuTopLoop;
 			this.btnTopControlledLoop.Click += new System.EventHandler(this.btnNewElement_Click);
 			this.btnTopControlledLoop.MouseDown += new System.Windows.Forms.MouseEventHandler(this.btn_MouseDown);
-			this.btnTopControlledLoop.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnNewElementMouseMoveobject);
+			this.btnTopControlledLoop.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnNewElement_MouseMove);
 			// 
 			// btnBottomControlledLoop
 			// 
@@ -250,7 +250,7 @@ namespace Struktograf2 {
 			this.btnBottomControlledLoop.ToolTipText = Properties.Resources.menuBottomLoop;
 			this.btnBottomControlledLoop.Click += new System.EventHandler(this.btnNewElement_Click);
 			this.btnBottomControlledLoop.MouseDown += new System.Windows.Forms.MouseEventHandler(this.btn_MouseDown);
-			this.btnBottomControlledLoop.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnNewElementMouseMoveobject);
+			this.btnBottomControlledLoop.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnNewElement_MouseMove);
 			// 
 			// btnForLoop
 			// 
@@ -263,7 +263,7 @@ namespace Struktograf2 {
 			this.btnForLoop.Text = "Zählschleife";
 			this.btnForLoop.Click += new System.EventHandler(this.btnNewElement_Click);
 			this.btnForLoop.MouseDown += new System.Windows.Forms.MouseEventHandler(this.btn_MouseDown);
-			this.btnForLoop.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnNewElementMouseMoveobject);
+			this.btnForLoop.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnNewElement_MouseMove);
 			// 
 			// btnFunctionCall
 			// 
@@ -277,7 +277,7 @@ namespace Struktograf2 {
 			this.btnFunctionCall.ToolTipText = Properties.Resources.menuFunctionCall;
 			this.btnFunctionCall.Click += new System.EventHandler(this.btnNewElement_Click);
 			this.btnFunctionCall.MouseDown += new System.Windows.Forms.MouseEventHandler(this.btn_MouseDown);
-			this.btnFunctionCall.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnNewElementMouseMoveobject);
+			this.btnFunctionCall.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnNewElement_MouseMove);
 			// 
 			// btnDelete
 			// 
@@ -498,7 +498,7 @@ namespace Struktograf2 {
 			this.btnMultipleSelect.Name = "btnMultipleSelect";
 			this.btnMultipleSelect.Size = new System.Drawing.Size(26, 26);
 			this.btnMultipleSelect.Text = "Mehrfach Auswählen";
-			this.btnMultipleSelect.Click += new System.EventHandler(this.toolStripButton2_Click);
+			this.btnMultipleSelect.Click += new System.EventHandler(this.btnMultipleSelect_Click);
 			// 
 			// codeviewToolStripMenuItem
 			// 
@@ -900,7 +900,7 @@ namespace Struktograf2 {
 			saveFileDialog.Dispose();
 		}
 
-		private void btnNewElementMouseMoveobject(object sender, System.Windows.Forms.MouseEventArgs e) {
+		private void btnNewElement_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e) {
 			// A drag starts only once the left button has left the DragSize box recorded in
 			// btn_MouseDown, so a plain click still inserts through the Click handler.
 			if ((e.Button & System.Windows.Forms.MouseButtons.Left) == System.Windows.Forms.MouseButtons.Left &&
@@ -1179,7 +1179,7 @@ namespace Struktograf2 {
 		private void reDoToolStripMenuItem_Click(object sender, EventArgs e) {
 			btnRedo_Click(sender, e);
 		}
-		private void toolStripButton2_Click(object sender, EventArgs e) {
+		private void btnMultipleSelect_Click(object sender, EventArgs e) {
 			if (multipleSelectActivated) {
 				this.multipleSelectActivated = false;
 				Structogram.multipleSelect = false;

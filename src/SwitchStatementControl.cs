@@ -61,7 +61,7 @@ namespace Struktograf2
             // Re-read on every paint so the header follows the element even if the flag was
             // changed elsewhere.
             hasDefaultBranch = ((SwitchStatement) element).HasDefaultBranch;
-            int halfWidth = 2 * referenceSize;
+            int titleLine = 2 * referenceSize;
             string t = isCodeView ? ("switch (" + element.Code + ")") : element.Text;
             // compute maximum width
             int zw = 0;
@@ -74,11 +74,11 @@ namespace Struktograf2
             e.Graphics.DrawString(t, Settings.Default.Schriftart, Brushes.Black, startX, 2);
 
             // texts for the branches
-            int dy;
+            int branchMiddle;
 
             int x = 1;
             int y = 0;
-            int myY = halfWidth * 2 / 3;
+            int myY = titleLine * 2 / 3;
             int defaultStart = 1;
             // The x where the default column begins; the left diagonal runs only up to this point
             // when a default branch exists.
@@ -87,13 +87,13 @@ namespace Struktograf2
             foreach (BlockControl bc in branches)
             {
                 // Height of the diagonal above this branch's left edge, scaled along the run from
-                // 0 to the right border. With halfWidth 20, Left 100 and defaultEnd 200, y is 10.
+                // 0 to the right border. With titleLine 20, Left 100 and defaultEnd 200, y is 10.
                 // The divisor becomes zero if defaultEnd or Width is 0.
                 if (hasDefaultBranch)
-                    y = halfWidth * (bc.Left) / defaultEnd;
+                    y = titleLine * (bc.Left) / defaultEnd;
                 else
-                    y = halfWidth * (bc.Left) / Width;
-                e.Graphics.DrawLine(Pens.Black, x, y, x, halfWidth);
+                    y = titleLine * (bc.Left) / Width;
+                e.Graphics.DrawLine(Pens.Black, x, y, x, titleLine);
                 string s = bc.getBlock().Text;
                 // In code view, labels of a char selector are shown in single quotes; the stored
                 // label text itself is not changed.
@@ -107,8 +107,8 @@ namespace Struktograf2
                 zw = (int)stringSize.Width;
                 // Centres the label inside the branch column; a label wider than the column gives
                 // a negative offset and spills to the left.
-                dy = x + (bc.Width - zw) / 2;
-                e.Graphics.DrawString(s, Settings.Default.Schriftart, Brushes.Black, dy, myY);
+                branchMiddle = x + (bc.Width - zw) / 2;
+                e.Graphics.DrawString(s, Settings.Default.Schriftart, Brushes.Black, branchMiddle, myY);
                 // Neighbouring branch controls overlap by 2 pixels, so the next column starts 2
                 // pixels before the right edge of this one.
                 x += bc.Width - 2; //Abstand soll 2 betragen
@@ -123,7 +123,7 @@ namespace Struktograf2
                 rightBorder = Width;
             // Left diagonal from the top-left corner down to where the default column starts, or
             // to the right edge when there is none.
-            e.Graphics.DrawLine(Pens.Black, 0, 0, rightBorder, halfWidth);
+            e.Graphics.DrawLine(Pens.Black, 0, 0, rightBorder, titleLine);
 
 
             // text for default branch
@@ -133,11 +133,11 @@ namespace Struktograf2
                 // text is.
                 string s = isCodeView? "default": defaultBlockControl.getBlock().Text;
                 int zw2 = (int)e.Graphics.MeasureString(s, Settings.Default.Schriftart).Width;
-                int dy2 = x + (defaultBlockControl.Width - zw2) / 2;
-                e.Graphics.DrawString(s, Settings.Default.Schriftart, Brushes.Black, dy2, myY);
+                int defaultX2 = x + (defaultBlockControl.Width - zw2) / 2;
+                e.Graphics.DrawString(s, Settings.Default.Schriftart, Brushes.Black, defaultX2, myY);
                 // Right diagonal from the top-right corner down to the start of the default
                 // column; together with the left diagonal it forms the inverted-V header.
-                e.Graphics.DrawLine(Pens.Black, Width, 0, rightBorder, halfWidth);
+                e.Graphics.DrawLine(Pens.Black, Width, 0, rightBorder, titleLine);
             }
         }
         #endregion
@@ -535,7 +535,7 @@ namespace Struktograf2
         {
             int referenceSize = Settings.Default.referenceSize;
             hasDefaultBranch = ((SwitchStatement)element).HasDefaultBranch;
-            int halfWidth = 2 * referenceSize;
+            int titleLine = 2 * referenceSize;
             string t = isCodeView?("switch (" + element.Code + ")"):element.Text;
             int stringLength = (int)g.MeasureString(t, Settings.Default.Schriftart).Width;
             // Same layout as the paint handler, but shifted by Left/Top because printing draws on
@@ -545,17 +545,17 @@ namespace Struktograf2
 
             //This draws the bottleneck line to the if component's header
             int y = Top;
-            int teilY = Top + (halfWidth * 2 / 3);
+            int teilY = Top + (titleLine * 2 / 3);
             int x = Left;
             int defaultEnd = Left + Width - defaultBlockControl.Width; // border between last branch and default branch
             int i = 0;
             foreach (BlockControl bc in branches)
             {
                 if (hasDefaultBranch)
-                    y = Top + halfWidth * (bc.Left - Left) / (defaultEnd - Left);
+                    y = Top + titleLine * (bc.Left - Left) / (defaultEnd - Left);
                 else
-                    y = Top + halfWidth * (bc.Left - Left) / Width;
-                g.DrawLine(Pens.Black, x, y, x, Top + halfWidth);
+                    y = Top + titleLine * (bc.Left - Left) / Width;
+                g.DrawLine(Pens.Black, x, y, x, Top + titleLine);
                
                
                 int stringWidth = (int)g.MeasureString(bc.getBlock().Text, Settings.Default.Schriftart).Width;
@@ -580,7 +580,7 @@ namespace Struktograf2
             else
                 rightBorder = Left + Width;
         
-            g.DrawLine(Pens.Black, Left, Top, rightBorder, Top + halfWidth);
+            g.DrawLine(Pens.Black, Left, Top, rightBorder, Top + titleLine);
 
             // text and default branch
             if (hasDefaultBranch)
@@ -590,7 +590,7 @@ namespace Struktograf2
                 int stringWidth2 = (int)g.MeasureString(s, Settings.Default.Schriftart).Width;
                 int defaultX2 = x + (defaultBlockControl.Width - stringWidth2) / 2;
                 g.DrawString(s, Settings.Default.Schriftart, Brushes.Black, defaultX2, teilY);
-                g.DrawLine(Pens.Black, Left + Width, Top, rightBorder, Top + halfWidth);
+                g.DrawLine(Pens.Black, Left + Width, Top, rightBorder, Top + titleLine);
             }
         }
         #endregion

@@ -28,9 +28,9 @@ namespace Struktograf2
             FileInfo file = new FileInfo(dir + "\\tipps.xml");
             try
             {
-                StreamReader Text = new StreamReader(file.FullName, Encoding.Default);
-                inhalt = Text.ReadToEnd();
-                Text.Close();
+                StreamReader reader = new StreamReader(file.FullName, Encoding.Default);
+                inhalt = reader.ReadToEnd();
+                reader.Close();
 
                 XmlDocument doc = new XmlDocument();
                 // Without a resolver, no external DTDs or entities are fetched while parsing.
@@ -52,9 +52,9 @@ namespace Struktograf2
                 // wrap-around in showTipp.
                 count = j;
             }
-            catch (Exception eUT)
+            catch (Exception ex)
             {
-                MessageBox.Show(eUT.Message, "Texteditor");
+                MessageBox.Show(ex.Message, "Texteditor");
             }
 
             // Runs even when loading failed, so the form still opens with whatever was read.
