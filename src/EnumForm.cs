@@ -80,14 +80,14 @@ namespace Struktograf2 {
 
 		private void btnAccept_Click(object sender, System.EventArgs e) {
 			string text = txtName.Text;
-			int accept = 0;
+			int count = 0;
             if (enumeration.getEnumerationElements().Count > 0) {
                 foreach (string s in enumeration.getEnumerationElements()) {
                     if (s == text)
-                        accept++;
+                        count++;
                 }
             }
-			if(accept > 0){
+			if(count > 0){
 				MessageBox.Show(Struktograf2.Properties.Resources.dlgVariableNameAssigned);
 				return;
 			}

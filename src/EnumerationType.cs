@@ -53,7 +53,7 @@ namespace Struktograf2
             return;
         }
 
-        public void updateStructElement(String name, String substitute)
+        public void updateEnumerationElement(String name, String substitute)
         {
             // Empty string means "not found", so an element whose name is itself empty can never
             // be renamed.

@@ -52,7 +52,7 @@ namespace Struktograf2
         {
             InitializeComponent();
             variables = new List<Variable>();
-            cmbVariables.LostFocus += new System.EventHandler(this.txtText_LostFocus);
+            cmbVariables.LostFocus += new System.EventHandler(this.cmbVariables_LostFocus);
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace Struktograf2
         /// position; if the typed name equals a listed variable, that entry is selected so the
         /// selection change handler enables the index boxes.
         /// </summary>
-        private void txtText_LostFocus(Object sender, System.EventArgs e)
+        private void cmbVariables_LostFocus(Object sender, System.EventArgs e)
         {
             if (cmbVariables.SelectedIndex < 0)
             {

@@ -341,12 +341,12 @@ namespace Struktograf2 {
             Close();
         }
 
-        internal void fillList(List<String> branchlist,List<int> list_2) {
+        internal void fillList(List<String> branchlist,List<int> emptyBranchesIndex) {
             int i = 1;
             // The caller's list is kept as a reference rather than copied, so edits made in this
             // dialog change that list directly.
             branches = branchlist;
-            emptyList = list_2;
+            emptyList = emptyBranchesIndex;
             foreach (String str in branchlist) {
                 ListViewItem item = new ListViewItem(i.ToString());
                 ListViewItem.ListViewSubItem item2 = new ListViewItem.ListViewSubItem(item, str);
