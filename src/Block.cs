@@ -386,8 +386,7 @@ namespace Struktograf2
             List<Variable> vs = new List<Variable>();
 
             //zuerst die vom Elternblock
-            Element e = parent;
-            vs.AddRange(e.getAllVariables());
+            vs.AddRange(parent.getAllVariables());
 
             //jetzt die eigenen hinzufuegen
             vs.AddRange(this.variables);
@@ -416,8 +415,7 @@ namespace Struktograf2
         internal override List<Conflict> getConflicts()
         {
             List<Conflict> cs = new List<Conflict>();
-            Element e = parent;
-            List<Variable> vs = e.getAllVariables();
+            List<Variable> vs = parent.getAllVariables();
             foreach(Variable v in variables)
             {
                 int i = 0, found = 0;

@@ -149,7 +149,7 @@ namespace Struktograf2
                             ((IStructogramControl)this).reDraw();
                             if (control != null)
                             {
-                                ((IStructogramControl)control).reDraw();
+                                control.reDraw();
                             }
                         }
                     }

@@ -216,7 +216,7 @@ namespace Struktograf2 {
                     ((FunctionCall) element).AssignedVariable = (callCodeForm.variable);
                 }
 
-                ((IStructogramControl) this).reDraw();
+                reDraw();
 
             }
             callCodeForm.Dispose();

@@ -255,7 +255,7 @@ namespace Struktograf2
                 int i = 0;
                 do
                 {
-                    tmp = (Structogram)structograms[i];
+                    tmp = structograms[i];
                     if (tmp.Title == strukt_title)
                         return tmp;
                     i++;
@@ -274,7 +274,7 @@ namespace Struktograf2
                 int i = 0;
                 do
                 {
-                    tmp = (Structogram)structograms[i];
+                    tmp = structograms[i];
                     if (tmp.Code == code)
                         return tmp;
                     i++;

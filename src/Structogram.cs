@@ -990,7 +990,7 @@ namespace Struktograf2
                 return -1;
             }
 
-            return ((Element)this.content).compareTo(test.getContent());
+            return this.content.compareTo(test.getContent());
 
         }
 

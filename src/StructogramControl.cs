@@ -244,8 +244,7 @@ namespace Struktograf2
 
 			// Moves the control with the parent panel's scroll offset so it stays half a reference
 			// size inside the visible corner; the parent must be a Panel.
-			Point parentScrollPosition = ((Panel)this.Parent).AutoScrollPosition;
-			x = parentScrollPosition.X;
+			x = ((Panel)this.Parent).AutoScrollPosition.X;
 			y = ((Panel)this.Parent).AutoScrollPosition.Y;
 			
 			Location = new Point(x+(referenceSize/2), y+(referenceSize/2));

@@ -629,12 +629,12 @@ namespace Struktograf2 {
 					// turned into lower case by adding 32, e.g. 'A' (65) becomes 'a' (97).
 					if (e.Modifiers == Keys.Shift || (e.KeyValue > 47 && e.KeyValue < 58))
 						// kein Kleinbuchstabe
-						ch = (int)e.KeyValue;
+						ch = e.KeyValue;
 					else if (e.KeyValue > 64 && e.KeyValue < 91) {
 						// Berechnung von "A" auf "a":
-						ch = (int)e.KeyValue + 32;
+						ch = e.KeyValue + 32;
 					} else
-						ch = (int)32;
+						ch = 32;
 
 					structogramControl1.edit(ch);
 				}
@@ -775,7 +775,7 @@ namespace Struktograf2 {
 		}
 
 		private void btnCut_Click(object sender, EventArgs e) {
-			if (!isTextFocus && !isTextFocus) {
+			if (!isTextFocus) {
 				try {
 					s.cut();
 					((IStructogramControl)this.structogramControl1).reDraw();

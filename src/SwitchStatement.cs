@@ -144,8 +144,7 @@ namespace Struktograf2
 			switchStatement.removeAllBranches();
 			foreach (Block branch in branches)
 			{
-				Block b2 = branch.copyToClone(switchStatement);
-				switchStatement.addBranch(b2);
+				switchStatement.addBranch(branch.copyToClone(switchStatement));
 			}
 			switchStatement.HasDefaultBranch = hasDefaultBranch;
 			switchStatement.setDefaultBranch(defaultBranch.copyToClone(switchStatement));
@@ -336,8 +335,7 @@ namespace Struktograf2
 					setDefaultBranch(block2);
 					block2.parse(xmlElement);
 				}
-				XmlElement xmlElement2 = (XmlElement)xmlElement.NextSibling;
-				xmlElement = xmlElement2;
+				xmlElement = (XmlElement)xmlElement.NextSibling;
 			}
 			while (xmlElement != null);
 		}

@@ -487,7 +487,7 @@ namespace Struktograf2
                     temp = b.getBlock().Text;
                     int stringLength = (int)(g.MeasureString(temp, Settings.Default.Schriftart).Width);
                     // start
-                    stringWidth = (int)stringLength;
+                    stringWidth = stringLength;
                     elementWidth = b.MinimumWidth;
                     branchWidth = stringWidth > elementWidth ? stringWidth : b.MinimumWidth;// end
                     if (blockWidth > 0)
@@ -509,7 +509,7 @@ namespace Struktograf2
                     temp = isCodeView?"default":block.Text;
                     int stringLength = (int)g.MeasureString(temp, Settings.Default.Schriftart).Width;
                     // start
-                    stringWidth = (int)stringLength;
+                    stringWidth = stringLength;
                     elementWidth = defaultBlockControl.MinimumWidth;
                     branchWidth = stringWidth > elementWidth ? stringWidth : defaultBlockControl.MinimumWidth;// end
                     if (blockWidth > 0)

@@ -321,7 +321,7 @@ namespace Struktograf2
 				form.Dispose();
 				this.element.Text = ret;
 			}
-			((IStructogramControl)this).reDraw();
+			reDraw();
 		}
 		
 		/// <summary>
@@ -348,7 +348,7 @@ namespace Struktograf2
 				this.element.Code = form.txtCode.Text;
 			}
 			form.Dispose();
-			((IStructogramControl)this).reDraw();
+			reDraw();
 		}
 		
 		/// <summary>
