@@ -35,11 +35,11 @@ namespace Struktograf2.Tests
                 Structogram target = main.getStructogram("rechne");
                 Assert.NotNull(target);
                 Assert.Same(target, call.Target);
-                Assert.Same(target, UI.Main(main));
+                Assert.Same(target, UI.ActiveStructogram(main));
 
                 main.openStructogram("main");
                 UI.ContextMenu(UI.Control(w, call), Resources.dlgOpenStructByFunctionCall);
-                Assert.Same(target, UI.Main(main));
+                Assert.Same(target, UI.ActiveStructogram(main));
                 Assert.Equal(2, main.MdiChildren.Length);
 
                 main.openStructogram("main");
@@ -50,12 +50,12 @@ namespace Struktograf2.Tests
                 });
                 UI.ContextMenu(UI.Control(w, call), Resources.menuEditCode);
                 Assert.Equal("rechne", call.Code);
-                Assert.Contains("\trechne( );\n", UI.Main(main).createCode(false));
+                Assert.Contains("\trechne( );\n", UI.ActiveStructogram(main).createCode(false));
 
                 // A call with a chosen target needs no text to go there.
                 call.Text = "";
                 UI.ContextMenu(UI.Control(w, call), Resources.dlgOpenStructByFunctionCall);
-                Assert.Same(target, UI.Main(main));
+                Assert.Same(target, UI.ActiveStructogram(main));
             });
         }
 
@@ -69,7 +69,7 @@ namespace Struktograf2.Tests
                 main.openStructogram("main");
                 FunctionCall call = insertCall(main, "rechnen");
                 Variable feld = new Variable("feld", "int", 5, 1);
-                UI.Main(main).getContent().setVariables(new List<Variable> { new Variable("name", "char", 1, 1), new Variable("n", "int", 1, 1), feld, new Variable("k", "int", 1, 1) });
+                UI.ActiveStructogram(main).getContent().setVariables(new List<Variable> { new Variable("name", "char", 1, 1), new Variable("n", "int", 1, 1), feld, new Variable("k", "int", 1, 1) });
                 call.setTarget(rechne);
                 call.AssignedVariable = feld;
                 call.ArrayIndex = "2";
@@ -109,7 +109,7 @@ namespace Struktograf2.Tests
                 {
                     v.Meaning = "";
                     v.Value = "";
-                    UI.Main(main).getContent().addVariable(v);
+                    UI.ActiveStructogram(main).getContent().addVariable(v);
                 }
                 FunctionCall call = insertCall(main, "hilfe");
                 UI.Answer<FunctionCallCodeForm>(c =>
@@ -125,16 +125,16 @@ namespace Struktograf2.Tests
                 argument.setVariable(k);
                 argument.ParameterName = "n";
                 call.getArguments().Add(argument);
-                Assert.Contains("\ta[i][j] = hilfe( k);\n", UI.Main(main).createCode(false));
+                Assert.Contains("\ta[i][j] = hilfe( k);\n", UI.ActiveStructogram(main).createCode(false));
 
                 // A pasted copy keeps the indices and the argument, and so does the saved and opened project.
                 UI.ContextMenu(UI.Control(UI.Window(main), call), Resources.menuCopy);
                 UI.ContextMenu(UI.Control(UI.Window(main), call), Resources.menuPaste);
-                Assert.Equal(2, Regex.Matches(UI.Main(main).createCode(false), @"\ta\[i\]\[j\] = hilfe\( k\);\n").Count);
+                Assert.Equal(2, Regex.Matches(UI.ActiveStructogram(main).createCode(false), @"\ta\[i\]\[j\] = hilfe\( k\);\n").Count);
                 string path = Path.Combine(UI.TempDir("call"), "projekt.sgf");
                 main.saveProjectAs(path);
                 main.openProject(path);
-                Assert.Equal(2, Regex.Matches(UI.Main(main).createCode(false), @"\ta\[i\]\[j\] = hilfe\( k\);\n").Count);
+                Assert.Equal(2, Regex.Matches(UI.ActiveStructogram(main).createCode(false), @"\ta\[i\]\[j\] = hilfe\( k\);\n").Count);
             });
         }
 

@@ -157,7 +157,7 @@ namespace Struktograf2.Tests
                 // A click on the diagram ends the edit.
                 UI.Press(w.structogramControl1);
                 Assert.Equal("x = 1", statement.Text);
-                Assert.Contains("// x = 1", UI.Main(main).createCode(false));
+                Assert.Contains("// x = 1", UI.ActiveStructogram(main).createCode(false));
                 Assert.Equal("x = 1", UI.All<Label>(UI.Control(w, statement)).Single().Text);
             });
         }
@@ -197,8 +197,8 @@ namespace Struktograf2.Tests
                 Assert.NotSame(e[0], e[3]);
 
                 // The block's own menu pastes at its end, a new copy each time.
-                UI.ContextMenu(UI.Main(main).getContent().getBlockControl(), Resources.menuPaste);
-                UI.ContextMenu(UI.Main(main).getContent().getBlockControl(), Resources.menuPaste);
+                UI.ContextMenu(UI.ActiveStructogram(main).getContent().getBlockControl(), Resources.menuPaste);
+                UI.ContextMenu(UI.ActiveStructogram(main).getContent().getBlockControl(), Resources.menuPaste);
                 Assert.Equal(new[] { "a", "b", "c", "a", "a", "a" }, e.Select(x => x.Text));
                 Assert.Equal(6, e.Distinct().Count());
                 UI.ContextMenu(UI.Control(w, e[5]), Resources.menuDelete);

@@ -30,7 +30,7 @@ namespace Struktograf2.Tests
                 UI.ContextMenu(UI.Control(w, statement), Resources.menuEditCode);
 
                 Assert.Equal("i = i + 1/* erhöhen */", statement.Code);
-                Assert.Contains("\t// erhöhen\n\ti = i + 1/* erhöhen */;\n", UI.Main(main).createCode(false));
+                Assert.Contains("\t// erhöhen\n\ti = i + 1/* erhöhen */;\n", UI.ActiveStructogram(main).createCode(false));
             });
         }
 
@@ -52,8 +52,8 @@ namespace Struktograf2.Tests
                 });
                 UI.ContextMenu(UI.Control(w, statement), Resources.menuEditCode);
 
-                Assert.Equal("summe", UI.Main(main).getContent().getVariables().Single().Name);
-                string code = UI.Main(main).createCode(false);
+                Assert.Equal("summe", UI.ActiveStructogram(main).getContent().getVariables().Single().Name);
+                string code = UI.ActiveStructogram(main).createCode(false);
                 Assert.Contains("\tint summe", code);
                 Assert.Contains("\tsumme;\n", code);
             });
@@ -124,7 +124,7 @@ namespace Struktograf2.Tests
                 UI.ContextMenu(UI.Control(w, loop), Resources.menuEditCode);
 
                 Assert.Equal("i = 0; i < 10; i ++", loop.Code);
-                Assert.Contains("\tfor (i = 0; i < 10; i ++)\n", UI.Main(main).createCode(false));
+                Assert.Contains("\tfor (i = 0; i < 10; i ++)\n", UI.ActiveStructogram(main).createCode(false));
             });
         }
 
@@ -147,7 +147,7 @@ namespace Struktograf2.Tests
                 });
                 UI.ContextMenu(w.structogramControl1, "Code edit");
 
-                Structogram s = UI.Main(main);
+                Structogram s = UI.ActiveStructogram(main);
                 Assert.Equal("n", s.getParameter().Single().Name);
                 Assert.StartsWith("int summe( int n)\n", s.createCode(false));
                 Assert.Contains("int summe(int n)", UI.All<Label>(UI.Window(main).structogramControl1).Select(l => l.Text));
@@ -164,7 +164,7 @@ namespace Struktograf2.Tests
                 Directory.CreateDirectory(dir);
                 main.saveProjectAs(Path.Combine(dir, "code.sgf"));
                 StructogramWindow w = UI.Window(main);
-                Structogram s = UI.Main(main);
+                Structogram s = UI.ActiveStructogram(main);
                 UI.Click(UI.Control(w, s.getContent().getElements()[0]));
 
                 UI.Menu(main, Resources.menuShowStructogramCode);

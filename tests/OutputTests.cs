@@ -17,7 +17,7 @@ namespace Struktograf2.Tests
         /// </summary>
         private static string saveCallingProject(mainForm main)
         {
-            Block content = UI.Main(main).getContent();
+            Block content = UI.ActiveStructogram(main).getContent();
             FunctionCall call = new FunctionCall(content);
             call.Code = "quadrat";
             content.add(call, 1);
@@ -82,7 +82,7 @@ namespace Struktograf2.Tests
             UI.Run(main =>
             {
                 StructogramWindow w = UI.Window(main);
-                UI.Main(main).getContent().getElement(0).Text = "ausgeben";
+                UI.ActiveStructogram(main).getContent().getElement(0).Text = "ausgeben";
                 UI.Click(UI.Control(w, UI.Elements(main)[0]));
                 UI.Tool(w, Resources.menuTopLoop);
                 UI.Answer<Form>(f => f.Text == Resources.menuPrintPreview, f =>

@@ -35,7 +35,7 @@ namespace Struktograf2.Tests
             UI.Run(main =>
             {
                 StructogramWindow w = UI.Window(main);
-                Structogram first = UI.Main(main);
+                Structogram first = UI.ActiveStructogram(main);
                 Element statement = first.getContent().getElement(0);
                 statement.Text = "x setzen";
                 statement.Code = "x = 1";
@@ -60,7 +60,7 @@ namespace Struktograf2.Tests
                 Assert.Equal("x", main.getStructogram("main").getContent().getVariables().Single().Name);
                 Assert.Equal("g", main.getGlobalVariables().Single().Name);
                 Assert.Equal("projekt", main.MyProject.Title);
-                Assert.Same(main.getStructogram("main"), UI.Main(main));
+                Assert.Same(main.getStructogram("main"), UI.ActiveStructogram(main));
                 UI.Item(new ToolStrip[] { main.MainMenuStrip }, path.Replace('/', '\\'));
             });
         }
@@ -70,7 +70,7 @@ namespace Struktograf2.Tests
         {
             UI.Run(main =>
             {
-                Structogram s = UI.Main(main);
+                Structogram s = UI.ActiveStructogram(main);
                 s.Title = "Max & Moritz";
                 Variable g = variable("g");
                 g.Meaning = "Moritz' Zähler < 10 & gerade";
@@ -150,7 +150,7 @@ namespace Struktograf2.Tests
 
                 Assert.True(File.Exists(Path.Combine(dir, "alt.sgf")));
                 Assert.Equal("alt", main.MyProject.Title);
-                Structogram s = UI.Main(main);
+                Structogram s = UI.ActiveStructogram(main);
                 Assert.Equal("int", s.ReturnType);
                 Assert.Equal("i++", s.getContent().getElement(0).Code);
                 // An old variable has no value, so it is declared without one.
@@ -163,7 +163,7 @@ namespace Struktograf2.Tests
         {
             UI.Run(main =>
             {
-                Structogram first = UI.Main(main);
+                Structogram first = UI.ActiveStructogram(main);
                 UI.Menu(main, Resources.menuNewStructogram);
                 StructogramWindow w = UI.Window(main);
                 Structogram s = w.getStructogram();
@@ -178,7 +178,7 @@ namespace Struktograf2.Tests
                 Assert.Equal("hilfe", w.Text);
 
                 UI.Menu(main, "main");
-                Assert.Same(first, UI.Main(main));
+                Assert.Same(first, UI.ActiveStructogram(main));
                 UI.Menu(main, "hilfe");
                 Assert.Same(w, UI.Window(main));
                 Assert.Equal(2, main.MdiChildren.Length);
@@ -201,7 +201,7 @@ namespace Struktograf2.Tests
                 Structogram loaded = main.openStructogramFile(file);
                 Assert.Same(loaded, main.getStructogram("hilfe"));
                 Assert.Equal(0, s.compareTo(loaded));
-                Assert.Same(loaded, UI.Main(main));
+                Assert.Same(loaded, UI.ActiveStructogram(main));
             });
         }
 

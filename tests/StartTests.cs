@@ -12,8 +12,8 @@ namespace Struktograf2.Tests
             UI.Run(main =>
             {
                 Assert.Single(main.getStructograms());
-                Assert.Equal("main", UI.Main(main).Title);
-                Assert.Same(main.getStructograms()[0], UI.Main(main));
+                Assert.Equal("main", UI.ActiveStructogram(main).Title);
+                Assert.Same(main.getStructograms()[0], UI.ActiveStructogram(main));
             });
         }
 
@@ -23,7 +23,7 @@ namespace Struktograf2.Tests
             UI.Run(main =>
             {
                 main.newStructogram("hilfe");
-                UI.Main(main).Modified = true;
+                UI.ActiveStructogram(main).Modified = true;
 
                 UI.AnswerMessageBox(text => Assert.Equal(Resources.dlgSaveOnClose, text), "CancelClick");
                 UI.Menu(main, Resources.menuNewProject);
@@ -32,7 +32,7 @@ namespace Struktograf2.Tests
                 UI.AnswerMessageBox(text => { }, "NoClick");
                 UI.Menu(main, Resources.menuNewProject);
                 Assert.Equal("main", main.getStructograms().Single().Title);
-                Assert.Equal("main", UI.Main(main).Title);
+                Assert.Equal("main", UI.ActiveStructogram(main).Title);
                 Assert.Single(main.MdiChildren);
             });
         }

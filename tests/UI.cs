@@ -246,14 +246,14 @@ namespace Struktograf2.Tests
             return dir;
         }
 
-        public static Structogram Main(mainForm main)
+        public static Structogram ActiveStructogram(mainForm main)
         {
             return Window(main).getStructogram();
         }
 
         public static List<Element> Elements(mainForm main)
         {
-            return Main(main).getContent().getElements();
+            return ActiveStructogram(main).getContent().getElements();
         }
     }
 }
