@@ -46,8 +46,8 @@ namespace Struktograf2
 			isTextFocus = false;
 
             lblTitle.DoubleClick += new EventHandler(StructogramControl_DoubleClick);
-			txtTitle.GotFocus += new EventHandler(StructogramControl_GotFocus);
-			txtTitle.LostFocus += new EventHandler(StructogramControl_LostFocus);
+			txtTitle.GotFocus += new EventHandler(txtTitle_GotFocus);
+			txtTitle.LostFocus += new EventHandler(txtTitle_LostFocus);
 			this.Click += new EventHandler(this.StructogramControl_Click);
 
 			//ContextMenuStrip
@@ -121,7 +121,7 @@ namespace Struktograf2
 		/// Leaving the title box commits its text to the label, the model title and the window
 		/// caption, then hides the box again.
 		/// </summary>
-		private void StructogramControl_LostFocus(object sender, EventArgs e)
+		private void txtTitle_LostFocus(object sender, EventArgs e)
 		{
 			setTextFocus(false);
 
@@ -142,7 +142,7 @@ namespace Struktograf2
 		}
 
 
-		private void StructogramControl_GotFocus(object sender, EventArgs e)
+		private void txtTitle_GotFocus(object sender, EventArgs e)
 		{
 			setTextFocus(true);
 		}

@@ -285,10 +285,10 @@ namespace Struktograf2
         {
             Block b = ((SwitchStatement)element).addBranch();
             b.Text = title;
-            BlockControl fn = new BlockControl();
-            AllControlls.allControlls.Add(fn);
-            fn.setBlock(b);
-            branches.Add(fn);
+            BlockControl bc = new BlockControl();
+            AllControlls.allControlls.Add(bc);
+            bc.setBlock(b);
+            branches.Add(bc);
         }
         #endregion
 
