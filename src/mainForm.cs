@@ -10,7 +10,7 @@ using Struktograf2.Properties;
 namespace Struktograf2 {
 	/// <summary>
 	/// The main window: holds the open project, shows one StructogramWindow per opened
-	/// structogram and starts the jobs that concern the whole project.
+	/// structogram and offers the commands that concern the whole project.
 	/// </summary>
 	public class mainForm : System.Windows.Forms.Form {
 		#region Properties
