@@ -32,6 +32,11 @@ namespace Struktograf2
 
         private void txtText_GotFocus(object sender, EventArgs e)
         {
+            // Mono hands the focus back to the box after it was hidden; that is no edit.
+            if (!txtText.Visible)
+            {
+                return;
+            }
             setTextFocus(true);
         }
 

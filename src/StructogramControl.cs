@@ -123,6 +123,10 @@ namespace Struktograf2
 		/// </summary>
 		private void txtTitle_LostFocus(object sender, EventArgs e)
 		{
+			if (!txtTitle.Visible)
+			{
+				return;
+			}
 			setTextFocus(false);
 
 			if(structogram != null){
@@ -135,15 +139,20 @@ namespace Struktograf2
 				lblTitle.BringToFront();
                 mainForm.Singleton.updateStructogramView();
 			}
-			// Runs even without a structogram so the window always repaints after focus moves
-			// away; only after the event, as the click that took the focus may still be at work on
-			// this control, which the rebuild disposes.
+			// Runs even without a structogram so the window repaints after the edit ends; only
+			// after the event, as the click that took the focus may still be at work on this
+			// control, which the rebuild disposes.
 			parentForm.BeginInvoke(new MethodInvoker(delegate { parentForm.reDraw(false); }));
 		}
 
 
 		private void txtTitle_GotFocus(object sender, EventArgs e)
 		{
+			// Mono hands the focus back to the box after it was hidden; that is no edit.
+			if (!txtTitle.Visible)
+			{
+				return;
+			}
 			setTextFocus(true);
 		}
 

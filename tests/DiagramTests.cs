@@ -163,6 +163,27 @@ namespace Struktograf2.Tests
         }
 
         [Fact]
+        public void EndingATextEditByAFocusChangeRebuildsTheDiagram()
+        {
+            UI.Run(main =>
+            {
+                StructogramWindow w = UI.Window(main);
+                Element statement = UI.Elements(main)[0];
+                UI.Click(UI.Control(w, statement));
+                UI.Raise(w, "OnKeyUp", new KeyEventArgs(Keys.E));
+                UI.All<MyTextBox>(UI.Control(w, statement)).Single().AppendText("ingabe lesen");
+
+                // The focus moves to the diagram, as a click on it moves it.
+                w.structogramControl1.Focus();
+                Application.DoEvents();
+                Label label = UI.All<Label>(UI.Control(w, statement)).Single();
+                Assert.True(label.Width >= label.PreferredWidth);
+                UI.Tool(w, Resources.menuStatement);
+                Assert.NotNull(UI.Control(w, UI.Elements(main)[1]));
+            });
+        }
+
+        [Fact]
         public void ConditionTextIsEditedInItsDialogAndKeptOnCancel()
         {
             UI.Run(main =>

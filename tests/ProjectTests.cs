@@ -206,6 +206,25 @@ namespace Struktograf2.Tests
         }
 
         [Fact]
+        public void EndingATitleEditByAFocusChangeRenamesAndRebuildsTheDiagram()
+        {
+            UI.Run(main =>
+            {
+                StructogramWindow w = UI.Window(main);
+                w.structogramControl1.edit();
+                UI.All<TextBox>(w.structogramControl1).Single(t => t.Name == "txtTitle").Text = "berechne";
+
+                // The focus moves to the diagram, as a click on it moves it; the program answers again.
+                w.structogramControl1.Focus();
+                Application.DoEvents();
+                Assert.Equal("berechne", UI.ActiveStructogram(main).Title);
+                UI.Click(UI.Control(w, UI.Elements(main)[0]));
+                UI.Tool(w, Resources.menuStatement);
+                Assert.NotNull(UI.Control(w, UI.Elements(main)[1]));
+            });
+        }
+
+        [Fact]
         public void GlobalVariablesAreVisibleInEveryStructogram()
         {
             UI.Run(main =>
