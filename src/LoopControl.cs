@@ -62,12 +62,14 @@ namespace Struktograf2 {
                 int index = b1.getIndex(element);
                 b1.add(newloop, index);
                 b1.remove(element);
+                Structogram.activeElements.Clear();
                 reDraw();
             }
         }
 
         private void removeItem_Click(object sender, EventArgs e) {
             ((Loop)element).removeLoop();
+            Structogram.activeElements.Clear();
             reDraw();
         }
 

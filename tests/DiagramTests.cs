@@ -346,12 +346,24 @@ namespace Struktograf2.Tests
                 StructogramWindow w = UI.Window(main);
                 UI.Click(UI.Control(w, UI.Elements(main)[0]));
                 UI.Tool(w, Resources.menuTopLoop);
+                // A range click on the first statement, once the selected loop has been replaced.
+                Action selectRange = () =>
+                {
+                    UI.Tool(w, "Mehrfach Auswählen");
+                    UI.Click(UI.Control(w, UI.Elements(main)[0]));
+                    UI.Tool(w, "Mehrfach Auswählen");
+                    Assert.Equal(new[] { UI.Elements(main)[0] }, Structogram.activeElements);
+                };
 
+                UI.Click(UI.Control(w, UI.Elements(main)[1]));
                 UI.ContextMenu(UI.Control(w, UI.Elements(main)[1]), Resources.menuChangeToBottomLoop);
                 BottomControlledLoop loop = Assert.IsType<BottomControlledLoop>(UI.Elements(main)[1]);
+                selectRange();
 
+                UI.Click(UI.Control(w, loop));
                 UI.ContextMenu(UI.Control(w, loop), Resources.menuRemoveLoop);
                 Assert.Equal(new[] { typeof(Statement), typeof(Statement) }, UI.Elements(main).Select(x => x.GetType()));
+                selectRange();
 
                 UI.Tool(w, Resources.menuUndo);
                 Assert.IsType<BottomControlledLoop>(UI.Elements(main)[1]);
