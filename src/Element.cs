@@ -153,6 +153,7 @@ namespace Struktograf2
         {
 
             block.remove(this);
+            Structogram.activeElements.Clear();
         }
 
         internal void paste()
@@ -175,12 +176,11 @@ namespace Struktograf2
         // is called when user selects delete item from contextmenu
         internal void cut()
         {
-            // A click on an unselected element makes it the only selection and removes it at once,
+            // A click on an unselected element clears the selection and removes the element at once,
             // without filling the clipboard.
             if (!Structogram.activeElements.Contains(this))
             {
                 Structogram.activeElements.Clear();
-                Structogram.activeElements.Add(this);
                 block.remove(this);
                 return;
             }
@@ -190,6 +190,7 @@ namespace Struktograf2
                 Structogram.clipList.Add(c);
                 c.getBlock().remove(c);
             }
+            Structogram.activeElements.Clear();
         }
 
         /**copies all action objects into the element list*/

@@ -254,6 +254,7 @@ namespace Struktograf2
                         // entry is assumed to sit in that same block.
                         b.remove(e);
                     }
+                    activeElements.Clear();
 
                     // Änderung melden
                     modified = true;
@@ -281,6 +282,7 @@ namespace Struktograf2
                     // Element aus dem struktogramm entfernen
                     e.getBlock().remove(e);
                 }
+                Structogram.activeElements.Clear();
             }
         }
 

@@ -211,6 +211,14 @@ namespace Struktograf2.Tests
             {
                 StructogramWindow w = UI.Window(main);
                 List<Element> e = appendStatements(main, "a", "b", "c");
+                // A range click selects just the clicked element once the selected ones are out of its block.
+                Action<int> selectRange = i =>
+                {
+                    UI.Tool(w, "Mehrfach Auswählen");
+                    UI.Click(UI.Control(w, e[i]));
+                    UI.Tool(w, "Mehrfach Auswählen");
+                    Assert.Equal(new[] { e[i] }, Structogram.activeElements);
+                };
 
                 UI.ContextMenu(UI.Control(w, e[0]), Resources.menuCopy);
                 UI.ContextMenu(UI.Control(w, e[2]), Resources.menuPaste);
@@ -224,12 +232,15 @@ namespace Struktograf2.Tests
                 Assert.Equal(6, e.Distinct().Count());
                 UI.ContextMenu(UI.Control(w, e[5]), Resources.menuDelete);
                 UI.ContextMenu(UI.Control(w, e[4]), Resources.menuDelete);
+                UI.Click(UI.Control(w, e[3]));
                 UI.ContextMenu(UI.Control(w, e[3]), Resources.menuDelete);
                 Assert.Equal(new[] { "a", "b", "c" }, e.Select(x => x.Text));
+                selectRange(2);
 
                 UI.Click(UI.Control(w, e[1]));
                 UI.ContextMenu(UI.Control(w, e[1]), Resources.menuCut);
                 Assert.Equal(new[] { "a", "c" }, e.Select(x => x.Text));
+                selectRange(1);
                 UI.ContextMenu(UI.Control(w, e[1]), Resources.menuPaste);
                 Assert.Equal(new[] { "a", "c", "b" }, e.Select(x => x.Text));
 
@@ -250,6 +261,15 @@ namespace Struktograf2.Tests
                 UI.Click(UI.Control(w, e[2]));
                 UI.Tool(w, Resources.menuPaste);
                 Assert.Equal(new[] { "a", "c", "b", "c", "b" }, e.Select(x => x.Text));
+
+                // Toolbar delete and cut take the selected element; the context menu cuts an unselected one.
+                UI.Tool(w, Resources.menuDelete);
+                selectRange(2);
+                UI.Tool(w, Resources.menuCut);
+                selectRange(1);
+                UI.ContextMenu(UI.Control(w, e[2]), Resources.menuCut);
+                Assert.Equal(new[] { "a", "c" }, e.Select(x => x.Text));
+                selectRange(0);
 
                 UI.Click(UI.Control(w, e[0]));
                 UI.ContextMenu(UI.Control(w, e[0]), Resources.menuSurroundByBottomLoop);
