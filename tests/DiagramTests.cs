@@ -21,6 +21,18 @@ namespace Struktograf2.Tests
             UI.Raise(w.structogramControl1, "OnClick", EventArgs.Empty);
         }
 
+        /// <summary>
+        /// A range click (multiple-select button) on the element selects just it, as it does once
+        /// the selected elements are out of its block.
+        /// </summary>
+        private static void selectRange(StructogramWindow w, Element e)
+        {
+            UI.Tool(w, "Mehrfach Auswählen");
+            UI.Click(UI.Control(w, e));
+            UI.Tool(w, "Mehrfach Auswählen");
+            Assert.Equal(new[] { e }, Structogram.activeElements);
+        }
+
         private static List<Element> appendStatements(mainForm main, params string[] texts)
         {
             StructogramWindow w = UI.Window(main);
@@ -211,14 +223,6 @@ namespace Struktograf2.Tests
             {
                 StructogramWindow w = UI.Window(main);
                 List<Element> e = appendStatements(main, "a", "b", "c");
-                // A range click selects just the clicked element once the selected ones are out of its block.
-                Action<int> selectRange = i =>
-                {
-                    UI.Tool(w, "Mehrfach Auswählen");
-                    UI.Click(UI.Control(w, e[i]));
-                    UI.Tool(w, "Mehrfach Auswählen");
-                    Assert.Equal(new[] { e[i] }, Structogram.activeElements);
-                };
 
                 UI.ContextMenu(UI.Control(w, e[0]), Resources.menuCopy);
                 UI.ContextMenu(UI.Control(w, e[2]), Resources.menuPaste);
@@ -235,12 +239,12 @@ namespace Struktograf2.Tests
                 UI.Click(UI.Control(w, e[3]));
                 UI.ContextMenu(UI.Control(w, e[3]), Resources.menuDelete);
                 Assert.Equal(new[] { "a", "b", "c" }, e.Select(x => x.Text));
-                selectRange(2);
+                selectRange(w, e[2]);
 
                 UI.Click(UI.Control(w, e[1]));
                 UI.ContextMenu(UI.Control(w, e[1]), Resources.menuCut);
                 Assert.Equal(new[] { "a", "c" }, e.Select(x => x.Text));
-                selectRange(1);
+                selectRange(w, e[1]);
                 UI.ContextMenu(UI.Control(w, e[1]), Resources.menuPaste);
                 Assert.Equal(new[] { "a", "c", "b" }, e.Select(x => x.Text));
 
@@ -264,12 +268,12 @@ namespace Struktograf2.Tests
 
                 // Toolbar delete and cut take the selected element; the context menu cuts an unselected one.
                 UI.Tool(w, Resources.menuDelete);
-                selectRange(2);
+                selectRange(w, e[2]);
                 UI.Tool(w, Resources.menuCut);
-                selectRange(1);
+                selectRange(w, e[1]);
                 UI.ContextMenu(UI.Control(w, e[2]), Resources.menuCut);
                 Assert.Equal(new[] { "a", "c" }, e.Select(x => x.Text));
-                selectRange(0);
+                selectRange(w, e[0]);
 
                 UI.Click(UI.Control(w, e[0]));
                 UI.ContextMenu(UI.Control(w, e[0]), Resources.menuSurroundByBottomLoop);
@@ -366,24 +370,16 @@ namespace Struktograf2.Tests
                 StructogramWindow w = UI.Window(main);
                 UI.Click(UI.Control(w, UI.Elements(main)[0]));
                 UI.Tool(w, Resources.menuTopLoop);
-                // A range click on the first statement, once the selected loop has been replaced.
-                Action selectRange = () =>
-                {
-                    UI.Tool(w, "Mehrfach Auswählen");
-                    UI.Click(UI.Control(w, UI.Elements(main)[0]));
-                    UI.Tool(w, "Mehrfach Auswählen");
-                    Assert.Equal(new[] { UI.Elements(main)[0] }, Structogram.activeElements);
-                };
 
                 UI.Click(UI.Control(w, UI.Elements(main)[1]));
                 UI.ContextMenu(UI.Control(w, UI.Elements(main)[1]), Resources.menuChangeToBottomLoop);
                 BottomControlledLoop loop = Assert.IsType<BottomControlledLoop>(UI.Elements(main)[1]);
-                selectRange();
+                selectRange(w, UI.Elements(main)[0]);
 
                 UI.Click(UI.Control(w, loop));
                 UI.ContextMenu(UI.Control(w, loop), Resources.menuRemoveLoop);
                 Assert.Equal(new[] { typeof(Statement), typeof(Statement) }, UI.Elements(main).Select(x => x.GetType()));
-                selectRange();
+                selectRange(w, UI.Elements(main)[0]);
 
                 UI.Tool(w, Resources.menuUndo);
                 Assert.IsType<BottomControlledLoop>(UI.Elements(main)[1]);
